@@ -585,7 +585,7 @@ public class Item_Manager : MonoBehaviour
         {
             if (equippedHelmet.type == Scroll_Items.itemTypes.none)
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     femaleNoHatMain.enabled = true;
                 }
@@ -593,7 +593,7 @@ public class Item_Manager : MonoBehaviour
             }
             else
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     femaleHatMain.enabled = true;
                 }
@@ -604,7 +604,7 @@ public class Item_Manager : MonoBehaviour
         }
         else
         {
-            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
             {
                 maleMain.enabled = true;
             }
@@ -902,7 +902,7 @@ public class Item_Manager : MonoBehaviour
         {
             if (equippedHelmet.type == Scroll_Items.itemTypes.none)
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     femaleNoHatMain.enabled = true;
                 }
@@ -910,7 +910,7 @@ public class Item_Manager : MonoBehaviour
             }
             else
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     femaleHatMain.enabled = true;
                 }
@@ -921,7 +921,7 @@ public class Item_Manager : MonoBehaviour
         }
         else
         {
-            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
             {
                 maleMain.enabled = true;
             }
@@ -1020,7 +1020,7 @@ public class Item_Manager : MonoBehaviour
             {
                 if (equippedHelmet.type == Scroll_Items.itemTypes.none)
                 {
-                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                     {
                         femaleNoHatMain.enabled = true;
                     }
@@ -1028,7 +1028,7 @@ public class Item_Manager : MonoBehaviour
                 }
                 else
                 {
-                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                     {
                         femaleHatMain.enabled = true;
                     }
@@ -1039,7 +1039,7 @@ public class Item_Manager : MonoBehaviour
             }
             else
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     maleMain.enabled = true;
                 }
@@ -1096,7 +1096,7 @@ public class Item_Manager : MonoBehaviour
         {
             if (equippedHelmet.type == Scroll_Items.itemTypes.none)
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     femaleNoHatMain.enabled = true;
                 }
@@ -1104,7 +1104,7 @@ public class Item_Manager : MonoBehaviour
             }
             else
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     femaleHatMain.enabled = true;
                 }
@@ -1115,7 +1115,7 @@ public class Item_Manager : MonoBehaviour
         }
         else
         {
-            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
             {
                 maleMain.enabled = true;
             }
@@ -1175,7 +1175,7 @@ public class Item_Manager : MonoBehaviour
                         // The female base picks a sprite with or without a hat, so the base
                         // renderers are reset and the matching one is turned back on.
                         resetCharacterBase();
-                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                         {
                             femaleNoHatMain.enabled = true;
                         }
@@ -1183,7 +1183,7 @@ public class Item_Manager : MonoBehaviour
                     else
                     {
                         resetCharacterBase();
-                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                         {
                             femaleHatMain.enabled = true;
                         }
@@ -1196,7 +1196,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedHelmet.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleHat1Main.enabled = true;
                                 }
@@ -1204,7 +1204,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonHatImage.sprite = hat1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleHat2Main.enabled = true;
                                 }
@@ -1212,7 +1212,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonHatImage.sprite = hat2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleHat3Main.enabled = true;
                                 }
@@ -1240,7 +1240,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedJacket.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleJacket1Main.enabled = true;
                                 }
@@ -1248,7 +1248,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonJacketImage.sprite = jacket1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleJacket2Main.enabled = true;
                                 }
@@ -1256,7 +1256,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonJacketImage.sprite = jacket2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleJacket3Main.enabled = true;
                                 }
@@ -1284,7 +1284,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedBoots.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleBoots1Main.enabled = true;
                                 }
@@ -1292,7 +1292,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonBootsImage.sprite = boots1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleBoots2Main.enabled = true;
                                 }
@@ -1300,7 +1300,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonBootsImage.sprite = boots2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleBoots3Main.enabled = true;
                                 }
@@ -1328,7 +1328,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedGloves.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleGloves1Main.enabled = true;
                                 }
@@ -1336,7 +1336,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonGlovesImage.sprite = gloves1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleGloves2Main.enabled = true;
                                 }
@@ -1344,7 +1344,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonGlovesImage.sprite = gloves2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleGloves3Main.enabled = true;
                                 }
@@ -1364,7 +1364,7 @@ public class Item_Manager : MonoBehaviour
                         // character and in the scene.
                         shovelButton.setButtonEmpty("Tap to equip a tool");
                         characterShovelFemale.sprite = shovelSprite1Female;
-                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                         {
                             femaleShovel1Main.enabled = true;
                         }
@@ -1377,7 +1377,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedShovel.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleShovel1Main.enabled = true;
                                 }
@@ -1385,7 +1385,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleShovel2Main.enabled = true;
                                 }
@@ -1393,7 +1393,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleShovel3Main.enabled = true;
                                 }
@@ -1401,7 +1401,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel3Button;
                                 break;
                             case 3:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleShovel4Main.enabled = true;
                                 }
@@ -1409,7 +1409,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel4Button;
                                 break;
                             case 4:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleShovel5Main.enabled = true;
                                 }
@@ -1417,7 +1417,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel5Button;
                                 break;
                             case 5:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     femaleShovel6Main.enabled = true;
                                 }
@@ -1452,7 +1452,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedHelmet.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleHat1Main.enabled = true;
                                 }
@@ -1460,7 +1460,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonHatImage.sprite = hat1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleHat2Main.enabled = true;
                                 }
@@ -1468,7 +1468,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonHatImage.sprite = hat2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleHat3Main.enabled = true;
                                 }
@@ -1496,7 +1496,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedJacket.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleJacket1Main.enabled = true;
                                 }
@@ -1504,7 +1504,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonJacketImage.sprite = jacket1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleJacket2Main.enabled = true;
                                 }
@@ -1512,7 +1512,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonJacketImage.sprite = jacket2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleJacket3Main.enabled = true;
                                 }
@@ -1540,7 +1540,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedBoots.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleBoots1Main.enabled = true;
                                 }
@@ -1548,7 +1548,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonBootsImage.sprite = boots1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleBoots2Main.enabled = true;
                                 }
@@ -1556,7 +1556,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonBootsImage.sprite = boots2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleBoots3Main.enabled = true;
                                 }
@@ -1584,7 +1584,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedGloves.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleGloves1Main.enabled = true;
                                 }
@@ -1592,7 +1592,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonGlovesImage.sprite = gloves1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleGloves2Main.enabled = true;
                                 }
@@ -1600,7 +1600,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonGlovesImage.sprite = gloves2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleGloves3Main.enabled = true;
                                 }
@@ -1618,7 +1618,7 @@ public class Item_Manager : MonoBehaviour
                     {
                         shovelButton.setButtonEmpty("Tap to equip a tool");
                         characterShovel.sprite = shovelSprite1;
-                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                        if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                         {
                             maleShovel1Main.enabled = true;
                         }
@@ -1631,7 +1631,7 @@ public class Item_Manager : MonoBehaviour
                         switch (equippedShovel.itemImage)
                         {
                             case 0:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleShovel1Main.enabled = true;
                                 }
@@ -1639,7 +1639,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel1Button;
                                 break;
                             case 1:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleShovel2Main.enabled = true;
                                 }
@@ -1647,7 +1647,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel2Button;
                                 break;
                             case 2:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleShovel3Main.enabled = true;
                                 }
@@ -1655,7 +1655,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel3Button;
                                 break;
                             case 3:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleShovel4Main.enabled = true;
                                 }
@@ -1663,7 +1663,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel4Button;
                                 break;
                             case 4:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleShovel5Main.enabled = true;
                                 }
@@ -1671,7 +1671,7 @@ public class Item_Manager : MonoBehaviour
                                 buttonShovelImage.sprite = shovel5Button;
                                 break;
                             case 5:
-                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                                 {
                                     maleShovel6Main.enabled = true;
                                 }
@@ -1774,7 +1774,7 @@ public class Item_Manager : MonoBehaviour
             }
             else
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     doGreenRobot(false);
                 }
@@ -1832,7 +1832,7 @@ public class Item_Manager : MonoBehaviour
             }
             else
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     doRedRobot(false);
                 }
@@ -1885,7 +1885,7 @@ public class Item_Manager : MonoBehaviour
             {
                 if (equippedHelmet.type == Scroll_Items.itemTypes.none)
                 {
-                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                     {
                         femaleNoHatMain.enabled = true;
                     }
@@ -1893,7 +1893,7 @@ public class Item_Manager : MonoBehaviour
                 }
                 else
                 {
-                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                    if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                     {
                         femaleHatMain.enabled = true;
                     }
@@ -1905,7 +1905,7 @@ public class Item_Manager : MonoBehaviour
             }
             else
             {
-                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.skinSelections.none)
+                if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
                 {
                     maleMain.enabled = true;
                 }

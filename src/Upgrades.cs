@@ -1082,7 +1082,7 @@ public class Upgrades : MonoBehaviour {
 	/// Passing red chooses the fail sound instead of the success sound. Passing sound as false
 	/// silences both, but the announcement is always queued.
 	/// </summary>
-	public void announce(string t, bool red, bool sound){
+	public void announce(string t, bool red = false, bool sound = false){
 
 		if(!red){
 			if(sound){
