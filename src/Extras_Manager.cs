@@ -295,7 +295,7 @@ public class Extras_Manager : MonoBehaviour
 
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SkinsSaveBinder();
-            FileStream file = new FileStream(filePath, FileMode.Create);
+            FileStream file = new FileStream(filePath, FileMode.Open);
 
             currentSave = (skinsSave)bf.Deserialize(file);
             file.Close();
@@ -360,7 +360,7 @@ public class Extras_Manager : MonoBehaviour
 
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SkinsSaveBinder();
-            FileStream file = new FileStream(filePath, FileMode.Create);
+            FileStream file = new FileStream(filePath, FileMode.Open);
 
             currentSave = (skinsSave)bf.Deserialize(file);
             file.Close();

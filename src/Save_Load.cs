@@ -230,7 +230,7 @@ public class Save_Load : MonoBehaviour {
 				FileInfo persistentDirt = new FileInfo(Application.persistentDataPath + "/DirtData.dat");
 				FileInfo persistentDirtTwo = new FileInfo(Application.persistentDataPath + "/DirtTwoData.dat");
 
-				FileInfo internalDirt = new FileInfo(path + "/DirtTwoData.dat");
+				FileInfo internalDirt = new FileInfo(path + "/DirtData.dat");
 				FileInfo internalDirtTwo = new FileInfo(path + "/DirtTwoData.dat");
 
 				if (persistentDirt.Exists || persistentDirtTwo.Exists) {

@@ -19,6 +19,7 @@ namespace UnityEngine
         internal static readonly List<Touch> touches = new List<Touch>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static int pendingScene = -1;
+        static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
 
         /// <summary>Builds scene N; set by the player. SceneManager.LoadScene calls it after tearing down.</summary>
         public static Action<int> SceneBuilder;
@@ -62,6 +63,13 @@ namespace UnityEngine
         {
             Clear();
             if (SceneBuilder != null) SceneBuilder(index);
+        }
+
+        /// <summary>Takes an object out of the scene: a prefab that only Instantiate copies.</summary>
+        public static void MakePrefab(GameObject prefab)
+        {
+            roots.Remove(prefab);
+            foreach (MonoBehaviour b in prefab.GetComponentsInChildren<MonoBehaviour>(true)) behaviours.Remove(b);
         }
 
         internal static void RequestScene(int index) { pendingScene = index; }
@@ -186,13 +194,18 @@ namespace UnityEngine
         /// <summary>Calls a message by name, as Unity does, and keeps what it throws.</summary>
         internal static object Call(MonoBehaviour target, string method, params object[] args)
         {
-            MethodInfo m = null;
-            for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
+            string key = target.GetType().FullName + "." + method + "/" + args.Length;
+            MethodInfo m;
+            if (!messages.TryGetValue(key, out m))
             {
-                foreach (MethodInfo candidate in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
                 {
-                    if (candidate.Name == method && candidate.GetParameters().Length == args.Length) m = candidate;
+                    foreach (MethodInfo candidate in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (candidate.Name == method && candidate.GetParameters().Length == args.Length) m = candidate;
+                    }
                 }
+                messages[key] = m;
             }
             if (m == null) return null;
             object result = null;

@@ -32,6 +32,7 @@ namespace UnityEngine.UI
     {
         readonly List<Action<T>> listeners = new List<Action<T>>();
         public void AddListener(Action<T> call) { listeners.Add(call); }
+        public int listenerCount { get { return listeners.Count; } }
         public void Invoke(T value)
         {
             foreach (Action<T> call in listeners.ToArray()) call(value);
@@ -62,6 +63,9 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
+
+        /// <summary>Sets the value without telling the listeners.</summary>
+        public void SetIsOnWithoutNotify(bool value) { this.value = value; }
 
         internal override Component Copy()
         {

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: builds the scene, then reads one command a line from standard input and prints the
+/// texts that changed and any exception a script threw.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        Console.WriteLine(Commands.Start());
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string output = Commands.Execute(line);
+            if (output.Length > 0) Console.WriteLine(output);
+            if (line.Trim() == "quit") break;
+        }
+    }
+}
+
+/// <summary>The player's commands: wait, tap, key, click and quit, in game time.</summary>
+public static class Commands
+{
+    /// <summary>Seconds of game time a frame lasts.</summary>
+    public const float Step = 0.05f;
+    static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
+    static int errorsShown;
+
+    /// <summary>Builds the scene and runs its first frame.</summary>
+    public static string Start()
+    {
+        shown.Clear();
+        errorsShown = Engine.Errors.Count;
+        Scene.Build(0);
+        Engine.Frame(Step);
+        return Changes();
+    }
+
+    public static string Execute(string line)
+    {
+        string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return "";
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "wait":
+                Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture), Step);
+                break;
+            case "tap":
+                string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                Engine.Touch(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                Engine.Frame(Step);
+                break;
+            case "key":
+                Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+                Engine.Frame(Step);
+                break;
+            case "click":
+                string refused = Click(rest);
+                if (refused != null) return refused;
+                Engine.Frame(Step);
+                break;
+            case "quit":
+                Engine.Broadcast("OnApplicationQuit");
+                break;
+            default:
+                return "unknown command: " + words[0] + " (wait S, tap X Y, key NAME, click TYPE.METHOD [ARG], quit)";
+        }
+        return Changes();
+    }
+
+    /// <summary>A UI control calls TYPE.METHOD, or TYPE#N.METHOD on the Nth (from 0) of a script the scene holds many of.</summary>
+    static string Click(string target)
+    {
+        string[] parts = target.Split(' ', 2);
+        int dot = parts[0].LastIndexOf('.');
+        if (dot < 0) return "click TYPE.METHOD [ARG]";
+        string typeName = parts[0].Substring(0, dot), methodName = parts[0].Substring(dot + 1);
+        int index = 0;
+        if (typeName.Contains('#'))
+        {
+            index = int.Parse(typeName.Substring(typeName.IndexOf('#') + 1));
+            typeName = typeName.Substring(0, typeName.IndexOf('#'));
+        }
+        if (typeName == "Extras_Manager" && methodName.StartsWith("unlock")) return "refused: " + methodName + " grants a purchase; no store is here";
+        Type type = typeof(Game_Controller).Assembly.GetType(typeName);
+        if (type == null) return "no script " + typeName;
+        Component[] found = Engine.FindAll<Component>().Where(c => c.GetType() == type).ToArray();
+        if (index >= found.Length) return "the scene holds no " + typeName + "#" + index;
+        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == methodName)
+            .OrderBy(m => m.GetParameters().Length == (parts.Length > 1 ? 1 : 0) ? 0 : 1).FirstOrDefault();
+        if (method == null) return "no public method " + typeName + "." + methodName;
+        string button;
+        if (Scene.Buttons.TryGetValue(typeName + "." + methodName, out button) && !((Button)type.GetField(button).GetValue(found[index])).interactable)
+        {
+            return "not interactable: " + typeName + "." + button;
+        }
+        bool ticked;
+        try
+        {
+            if (parts.Length > 1 && bool.TryParse(parts[1].Trim(), out ticked) && method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(Toggle))
+            {
+                // A toggle the script listens to: ticking it calls the method through the listener.
+                Toggles(found[index]).First(t => t.onValueChanged.listenerCount > 0).isOn = ticked;
+            }
+            else if (parts.Length > 1 && bool.TryParse(parts[1].Trim(), out ticked) && method.GetParameters().Length == 0)
+            {
+                // A toggle whose scene listener is this method: it changes, then calls it.
+                Toggles(found[index]).First(t => t.onValueChanged.listenerCount == 0).SetIsOnWithoutNotify(ticked);
+                method.Invoke(found[index], null);
+            }
+            else
+            {
+                object[] args = parts.Length > 1 ? new[] { Argument(parts[1].Trim(), method.GetParameters()[0].ParameterType) } : new object[0];
+                method.Invoke(found[index], args);
+            }
+        }
+        catch (TargetInvocationException e)
+        {
+            Engine.Errors.Add(e.InnerException);
+        }
+        return null;
+    }
+
+    static IEnumerable<Toggle> Toggles(Component script)
+    {
+        return script.GetType().GetFields().Where(f => f.FieldType == typeof(Toggle)).Select(f => (Toggle)f.GetValue(script));
+    }
+
+    static object Argument(string text, Type type)
+    {
+        if (type == typeof(string)) return text;
+        if (type.IsEnum) return Enum.Parse(type, text);
+        return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Every Text and TextMesh whose text changed since the last command, and the new exceptions.</summary>
+    public static string Changes()
+    {
+        List<string> lines = new List<string>();
+        foreach (Component c in Engine.FindAll<Component>())
+        {
+            string text = c is Text ? ((Text)c).text : c is TextMesh ? ((TextMesh)c).text : null;
+            if (text == null) continue;
+            string before;
+            if (shown.TryGetValue(c, out before) ? before != text : text.Length > 0) lines.Add(c.gameObject.name + ": " + text);
+            shown[c] = text;
+        }
+        for (; errorsShown < Engine.Errors.Count; errorsShown++)
+        {
+            Exception e = Engine.Errors[errorsShown];
+            string where = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+            lines.Add("exception: " + e.GetType().Name + ": " + e.Message + " " + where);
+        }
+        return string.Join("\n", lines);
+    }
+}
