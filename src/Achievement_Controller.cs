@@ -392,14 +392,14 @@ public class Achievement_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// Paints every panel and awards any tiers already met. The crate achievement (4) has no check
-    /// here, so its icons are not set by this pass.
+    /// Paints every panel and awards any tiers already met.
     /// </summary>
     public void checkAllAchievementsFirstRun()
     {
         checkDirtCount(currentGC.overallDirt, true);
         checkBlockCount(currentGC.overallBlocks, true);
         checkUpgradeCount(true);
+        checkCrateCount(true);
         checkContractCount(true);
         checkItems(true);
         checkQuarryLevels(true);
@@ -1267,6 +1267,287 @@ public class Achievement_Controller : MonoBehaviour
                     Achi3PurpleImage.sprite = purpleImage;
                     Achi3YellowImage.sprite = yellowImage;
                     Achi3RedImage.sprite = redImage;
+
+                    break;
+            }
+        }
+
+    /// <summary>
+    /// Same cascade over the saved crate total. Thresholds: 5, 50, 175, 350, 700 and 2,000.
+    /// </summary>
+    public void checkCrateCount(bool firstCheck)
+    {
+        switch (currentSave.crateCountAchievement)
+        {
+            //Tier 1
+            case 0:
+                if (currentSave.overallCrateCount >= 5)
+                {
+                    Achi4WhiteImage.sprite = whiteImage;
+                    Achi4GreenImage.sprite = greyedImage;
+                    Achi4BlueImage.sprite = greyedImage;
+                    Achi4PurpleImage.sprite = greyedImage;
+                    Achi4YellowImage.sprite = greyedImage;
+                    Achi4RedImage.sprite = greyedImage;
+                    currentSave.crateCountAchievement = 1;
+                    updateAchievements();
+                    currentIM.addCrateMultiple(3, true);
+                    currentNUI.startAchievementGlow();
+
+                    if (!firstCheck) 
+                    {
+                        addAchiementToQueue("Tier 1 Looter!");
+                        checkCrateCount(firstCheck);
+                    }
+
+                    else
+                    {
+                        checkCrateCount(firstCheck);
+                    }
+
+                    Achi4no1Image.sprite = crateCountReplace;
+                }
+
+                else
+                {
+                    Achi4WhiteImage.sprite = greyedImage;
+                    Achi4GreenImage.sprite = greyedImage;
+                    Achi4BlueImage.sprite = greyedImage;
+                    Achi4PurpleImage.sprite = greyedImage;
+                    Achi4YellowImage.sprite = greyedImage;
+                    Achi4RedImage.sprite = greyedImage;
+                }
+
+                break;
+
+                //Tier 2
+                case 1:
+                    if (currentSave.overallCrateCount >= 50)
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = greyedImage;
+                        Achi4PurpleImage.sprite = greyedImage;
+                        Achi4YellowImage.sprite = greyedImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        currentSave.crateCountAchievement = 2;
+                        updateAchievements();
+                        currentIM.addCrateMultiple(3, true);
+                        currentNUI.startAchievementGlow();
+
+                        if (!firstCheck) 
+                        {
+                            addAchiementToQueue("Tier 2 Looter!");
+                            checkCrateCount(firstCheck);
+                        }
+
+                        else
+                        {
+                            checkCrateCount(firstCheck);
+                        }
+
+                        Achi4no2Image.sprite = crateCountReplace;
+                    }
+
+                    else
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greyedImage;
+                        Achi4BlueImage.sprite = greyedImage;
+                        Achi4PurpleImage.sprite = greyedImage;
+                        Achi4YellowImage.sprite = greyedImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        Achi4no1Image.sprite = crateCountReplace;
+                    }
+
+                    break;
+
+                //Tier 3
+                case 2:
+                    if (currentSave.overallCrateCount >= 175)
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = blueImage;
+                        Achi4PurpleImage.sprite = greyedImage;
+                        Achi4YellowImage.sprite = greyedImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        currentSave.crateCountAchievement = 3;
+                        updateAchievements();
+                        currentIM.addCrateMultiple(3, true);
+                        currentNUI.startAchievementGlow();
+
+                        if (!firstCheck) 
+                        {
+                            addAchiementToQueue("Tier 3 Looter!");
+                            checkCrateCount(firstCheck);
+                        }
+
+                        else
+                        {
+                            checkCrateCount(firstCheck);
+                        }
+
+                        Achi4no3Image.sprite = crateCountReplace;
+                    }
+
+                    else
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = greyedImage;
+                        Achi4PurpleImage.sprite = greyedImage;
+                        Achi4YellowImage.sprite = greyedImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        Achi4no1Image.sprite = crateCountReplace;
+                        Achi4no2Image.sprite = crateCountReplace;
+                    }
+
+                    break;
+
+                //Tier 4
+                case 3:
+                    if (currentSave.overallCrateCount >= 350)
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = blueImage;
+                        Achi4PurpleImage.sprite = purpleImage;
+                        Achi4YellowImage.sprite = greyedImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        currentSave.crateCountAchievement = 4;
+                        updateAchievements();
+                        currentIM.addCrateMultiple(3, true);
+                        currentNUI.startAchievementGlow();
+
+                        if (!firstCheck) 
+                        {
+                            addAchiementToQueue("Tier 4 Looter!");
+                            checkCrateCount(firstCheck);
+                        }
+
+                        else
+                        {
+                            checkCrateCount(firstCheck);
+                        }
+
+                        Achi4no4Image.sprite = crateCountReplace;
+                    }
+
+                    else
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = blueImage;
+                        Achi4PurpleImage.sprite = greyedImage;
+                        Achi4YellowImage.sprite = greyedImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        Achi4no1Image.sprite = crateCountReplace;
+                        Achi4no2Image.sprite = crateCountReplace;
+                        Achi4no3Image.sprite = crateCountReplace;
+                    }
+
+                    break;
+
+                //Tier 5
+                case 4:
+                    if (currentSave.overallCrateCount >= 700)
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = blueImage;
+                        Achi4PurpleImage.sprite = purpleImage;
+                        Achi4YellowImage.sprite = yellowImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        currentSave.crateCountAchievement = 5;
+                        updateAchievements();
+                        currentIM.addCrateMultiple(3, true);
+                        currentNUI.startAchievementGlow();
+
+                        if (!firstCheck) 
+                        {
+                            addAchiementToQueue("Tier 5 Looter!");
+                            checkCrateCount(firstCheck);
+                        }
+
+                        else
+                        {
+                            checkCrateCount(firstCheck);
+                        }
+
+                        Achi4no5Image.sprite = crateCountReplace;
+                    }
+
+                    else
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = blueImage;
+                        Achi4PurpleImage.sprite = purpleImage;
+                        Achi4YellowImage.sprite = greyedImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        Achi4no1Image.sprite = crateCountReplace;
+                        Achi4no2Image.sprite = crateCountReplace;
+                        Achi4no3Image.sprite = crateCountReplace;
+                        Achi4no4Image.sprite = crateCountReplace;
+                    }
+
+                    break;
+
+                //Tier 6
+                case 5:
+                    if (currentSave.overallCrateCount >= 2000)
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = blueImage;
+                        Achi4PurpleImage.sprite = purpleImage;
+                        Achi4YellowImage.sprite = yellowImage;
+                        Achi4RedImage.sprite = redImage;
+                        currentSave.crateCountAchievement = 6;
+                        updateAchievements();
+                        currentIM.addCrateMultiple(3, true);
+                        currentNUI.startAchievementGlow();
+
+                        if (!firstCheck) 
+                        {
+                            addAchiementToQueue("Tier 6 Looter!");
+                            checkCrateCount(firstCheck);
+                        }
+
+                        else
+                        {
+                            checkCrateCount(firstCheck);
+                        }
+
+                        Achi4no6Image.sprite = crateCountReplace;
+                    }
+
+                    else
+                    {
+                        Achi4WhiteImage.sprite = whiteImage;
+                        Achi4GreenImage.sprite = greenImage;
+                        Achi4BlueImage.sprite = blueImage;
+                        Achi4PurpleImage.sprite = purpleImage;
+                        Achi4YellowImage.sprite = yellowImage;
+                        Achi4RedImage.sprite = greyedImage;
+                        Achi4no1Image.sprite = crateCountReplace;
+                        Achi4no2Image.sprite = crateCountReplace;
+                        Achi4no3Image.sprite = crateCountReplace;
+                        Achi4no4Image.sprite = crateCountReplace;
+                        Achi4no5Image.sprite = crateCountReplace;
+                    }
+
+                    break;
+
+                //Complete
+                case 6:
+                    Achi4WhiteImage.sprite = whiteImage;
+                    Achi4GreenImage.sprite = greenImage;
+                    Achi4BlueImage.sprite = blueImage;
+                    Achi4PurpleImage.sprite = purpleImage;
+                    Achi4YellowImage.sprite = yellowImage;
+                    Achi4RedImage.sprite = redImage;
 
                     break;
             }
@@ -2907,6 +3188,7 @@ public class Achievement_Controller : MonoBehaviour
     public void addOverallCrateCount()
     {
         currentSave.overallCrateCount += 1;
+        checkCrateCount(false);
         updateAchievements();
     }
 
@@ -2916,6 +3198,7 @@ public class Achievement_Controller : MonoBehaviour
     public void addOverallCrateCountMultiple(int a)
     {
         currentSave.overallCrateCount += a;
+        checkCrateCount(false);
         updateAchievements();
     }
 

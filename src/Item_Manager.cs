@@ -773,6 +773,7 @@ public class Item_Manager : MonoBehaviour
                 break;
             }
         saveItems();
+        currentAC.addOverallCrateCount();
     }
     //Add crate without changing tab
     public void addCrateNobuttonChange(bool highlightTab)
@@ -819,6 +820,7 @@ public class Item_Manager : MonoBehaviour
                 break;
         }
         saveItems();
+        currentAC.addOverallCrateCount();
         crateAnim.SetTrigger(crateAnimHash);
     }
 
@@ -867,6 +869,7 @@ public class Item_Manager : MonoBehaviour
             }
         }
         saveItems();
+        currentAC.addOverallCrateCountMultiple(amount);
     }
     //Remove crate
     public bool removeCrate()
