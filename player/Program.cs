@@ -103,6 +103,7 @@ public static class Commands
             return "not interactable: " + typeName + "." + button;
         }
         bool ticked;
+        string field;
         try
         {
             if (parts.Length > 1 && bool.TryParse(parts[1].Trim(), out ticked) && method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(Toggle))
@@ -114,6 +115,14 @@ public static class Commands
             {
                 // A toggle whose scene listener is this method: it changes, then calls it.
                 Toggles(found[index]).First(t => t.onValueChanged.listenerCount == 0).SetIsOnWithoutNotify(ticked);
+                method.Invoke(found[index], null);
+            }
+            else if (parts.Length > 1 && method.GetParameters().Length == 0 && Scene.InputFields.TryGetValue(typeName + "." + methodName, out field))
+            {
+                // An input field whose end of editing calls this method: the text is typed, then it is called.
+                InputField input = (InputField)type.GetField(field).GetValue(found[index]);
+                input.text = parts[1].Trim();
+                foreach (Text shown in input.GetComponentsInChildren<Text>()) shown.text = input.text;
                 method.Invoke(found[index], null);
             }
             else

@@ -22,6 +22,12 @@ public static class Scene
         { "Credits.continueFromEULAScreen", "EULAContinueButton" },
     };
 
+    /// <summary>Input fields whose end of editing calls a method of their script: TYPE.METHOD to the script's InputField field.</summary>
+    public static readonly Dictionary<string, string> InputFields = new Dictionary<string, string>
+    {
+        { "Settings_Manager.textChanged", "currentIPF" },
+    };
+
     static Dictionary<Type, Component> controllers;
     static Dictionary<string, UnityEngine.Object> assets;
     static Queue<Component> unfilled;
@@ -133,6 +139,18 @@ public static class Scene
             Transform parent = new GameObject(part).transform;
             for (int i = 0; i < 2; i++) Child(parent, part + i).AddComponent<SpriteRenderer>();
             typeof(Item_Manager).GetField(part).SetValue(items, parent);
+        }
+
+        // The max-blocks field shows what is typed in its text; the research marks stay hidden until bought.
+        Settings_Manager settings = Get<Settings_Manager>();
+        settings.currentIPF = Held("currentIPF").AddComponent<InputField>();
+        settings.currentIFT = Child(settings.currentIPF.transform, "currentIFT").AddComponent<Text>();
+        Research_Lab_Manager lab = Get<Research_Lab_Manager>();
+        foreach (FieldInfo mark in typeof(Research_Lab_Manager).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.Name.EndsWith("Active")))
+        {
+            GameObject hidden = Held(mark.Name);
+            hidden.SetActive(false);
+            mark.SetValue(lab, hidden);
         }
 
         Scroll_Items scroll = Get<Scroll_Items>();

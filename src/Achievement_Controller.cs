@@ -316,8 +316,7 @@ public class Achievement_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// fileDeleted is set only when a file was actually removed. Deleting when no file exists
-    /// leaves the flag unchanged.
+    /// fileDeleted is set whether or not a file was there to remove.
     /// </summary>
     public void deleteAchievementSave()
     {
@@ -329,8 +328,8 @@ public class Achievement_Controller : MonoBehaviour
         if (currentFile.Exists)
         {
             currentFile.Delete();
-            fileDeleted = true;
         }
+        fileDeleted = true;
     }
 
     public void loadAchievements()

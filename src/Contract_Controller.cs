@@ -104,15 +104,15 @@ public class Contract_Controller : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// fileDeleted is set only when a file actually existed and was removed.
+	/// fileDeleted is set whether or not a file existed to be removed.
 	/// </summary>
 	public void deleteContractSave(){
 		filePath = path + "/DirtContracts.dat";
 		currentFile = new FileInfo (filePath);
 		if (currentFile.Exists) {
 			currentFile.Delete ();
-			fileDeleted = true;
 		}
+		fileDeleted = true;
 	}
 
 	public void setupFreshContracts(){

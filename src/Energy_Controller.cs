@@ -399,7 +399,7 @@ public class Energy_Controller : MonoBehaviour {
 
     /// <summary>
     /// Deletes only the file under path. The LorleTraDirtInc copy used by waitForFileSpace is left
-    /// as it is. fileDeleted is set only when a file was found and removed.
+    /// as it is. fileDeleted is set whether or not a file was there to remove.
     /// </summary>
     public void deleteEergySave()
     {
@@ -410,9 +410,8 @@ public class Energy_Controller : MonoBehaviour {
         if (saveFile.Exists)
         {
             saveFile.Delete();
-            fileDeleted = true;
         }
-
+        fileDeleted = true;
     }
 
     /// <summary>
@@ -463,7 +462,7 @@ public class Energy_Controller : MonoBehaviour {
     {
         // The tap costs 250,000,000,000 dirt and can be bought once. Any later call, or too little
         // dirt, plays the fail sound and shows the "Not enough dirt!" message.
-        if (currentSave.energyTapUpgrades == 0 && currentGC.dirt > 250000000000)
+        if (currentSave.energyTapUpgrades == 0 && currentGC.dirt >= 250000000000)
         {
             currentSave.energyTapUpgrades++;
 

@@ -38,12 +38,11 @@ public class Generator_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Generator costs 10,000,000 dirt and needs strictly more than that, so exactly 10,000,000 is
-    /// refused even though Update shows the button green at that amount.
+    /// Generator costs 10,000,000 dirt; exactly that amount buys it, as Update shows it green.
     /// </summary>
     public void buyGenerator()
     {
-        if(currentGC.dirt > 10000000) //10 mil
+        if(currentGC.dirt >= 10000000) //10 mil
         {
             // Stage 1 means built with no boosts; the same number goes to the save data and the
             // boost controller so they agree.
@@ -225,13 +224,13 @@ public class Generator_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Foreman boost costs 40,000,000 and needs strictly more than that, like the generator.
+    /// Foreman boost costs 40,000,000; like the generator, exactly that amount buys it.
     /// </summary>
     public void getUpgrade1()
     {
         if (!u1Purchased)
         {
-            if(currentGC.dirt > 40000000)
+            if(currentGC.dirt >= 40000000)
             {
                 generatorInt = 2;
                 currentSL.currentSaveDirtTwo.generatorUpgradeCount = generatorInt;
@@ -258,14 +257,14 @@ public class Generator_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Refinery boost needs boost 1 and more than 200,000,000 dirt. The failure message names the
+    /// Refinery boost needs boost 1 and 200,000,000 dirt. The failure message names the
     /// missing boost before the dirt shortfall.
     /// </summary>
     public void getUpgrade2()
     {
         if(!u2Purchased)
         {
-            if(currentGC.dirt > 200000000 && u1Purchased)
+            if(currentGC.dirt >= 200000000 && u1Purchased)
             {
                 generatorInt = 3;
                 currentSL.currentSaveDirtTwo.generatorUpgradeCount = generatorInt;
@@ -298,14 +297,14 @@ public class Generator_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Dirt Pile boost needs boosts 1 and 2 and more than 1,000,000,000 dirt. The message asks for
+    /// Dirt Pile boost needs boosts 1 and 2 and 1,000,000,000 dirt. The message asks for
     /// both boosts whenever boost 2 is missing.
     /// </summary>
     public void getUpgrade3()
     {
         if (!u3Purchased)
         {
-            if (currentGC.dirt > 1000000000 && u1Purchased && u2Purchased)
+            if (currentGC.dirt >= 1000000000 && u1Purchased && u2Purchased)
             {
                 generatorInt = 4;
                 currentSL.currentSaveDirtTwo.generatorUpgradeCount = generatorInt;

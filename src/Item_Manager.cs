@@ -660,7 +660,7 @@ public class Item_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// fileDeleted is only set when a file was actually there to delete.
+    /// fileDeleted is set whether or not a file was there to delete.
     /// </summary>
     public void deleteItemSave()
     {
@@ -670,8 +670,8 @@ public class Item_Manager : MonoBehaviour
         if (saveFile.Exists)
         {
             saveFile.Delete();
-            fileDeleted = true;
         }
+        fileDeleted = true;
     }
     //Set Animation out UI text
     void setItemCollectedAnimation(string _text,Scroll_Items.itemRarities _rarity, Scroll_Items.itemTypes _type)

@@ -149,8 +149,7 @@ public class Pretige_Save : MonoBehaviour {
 	}
 
 	IEnumerator waitFileDeletions () {
-		// Polled once per frame; if any fileDeleted flag never becomes true, setConfigPrestige is
-		// never called.
+		// Polled once per frame until all four deletions report they are done.
 		while ((!currentEC.fileDeleted) || (!currentIM.fileDeleted) || (!currentCC.fileDeleted) || (!currentAC.fileDeleted)) {
 			yield return null;
 		}

@@ -100,13 +100,14 @@ public class Statistics : MonoBehaviour {
 		setOverallBlocks ();
 		setFullMines ();
 		setAutoDigCount ();
+		setAutoDigTime ();
 		setOverallTaps ();
 		setDayCycles ();
 		setOverallPercentageGains ();
 	}
 
 	void setGnomeBlocks () {
-		Gnome_Blocks_Count.text = gnome_Blocks_Text + getDirtDoubleAsString (currentGC.gnomeBlocks);
+		Gnome_Blocks_Count.text = gnome_Blocks_Text + ": " + getDirtDoubleAsString (currentGC.gnomeBlocks);
 	}
 
 	void setBonusDirt () {
@@ -154,7 +155,7 @@ public class Statistics : MonoBehaviour {
 		if (!currentGC.click1 && !currentGC.click2) {
 			blocks_Per_Tap.text = blocks_Per_Tap_Text + ": 0.33";
 		} else if (currentGC.click1 && !currentGC.click2) {
-			blocks_Per_Tap.text = blocks_Per_Tap_Text + ": 0.66";
+			blocks_Per_Tap.text = blocks_Per_Tap_Text + ": 0.5";
 		} else {
 			blocks_Per_Tap.text = blocks_Per_Tap_Text + ": " + currentGC.clickModifier;
 		}
@@ -187,6 +188,11 @@ public class Statistics : MonoBehaviour {
 	}
 
 	void setAutoDigTime () {
+		if (currentGC.autoDig) {
+			auto_Dig_Time.text = auto_Dig_Time_Text + ": " + currentGC.autoDigTime.ToString ("n0");
+		} else {
+			auto_Dig_Time.text = auto_Dig_Time_Text + notApplicable;
+		}
 	}
 
 	void setOverallTaps () {
