@@ -127,9 +127,25 @@ public class Auto_Save : MonoBehaviour
         }
 
         autoSave1Path = path + "/AutoOne.dat";
+        autoSave1PathSkins = path + "/AutoOneSkins.dat";
+        autoSave1PathEnergy = path + "/AutoOneEnergy.dat";
+        autoSave1PathAchievements = path + "/AutoOneAchievements.dat";
+        autoSave1PathItem = path + "/AutoOneItem.dat";
         autoSave2Path = path + "/AutoTwo.dat";
+        autoSave2PathSkins = path + "/AutoTwoSkins.dat";
+        autoSave2PathEnergy = path + "/AutoTwoEnergy.dat";
+        autoSave2PathAchievements = path + "/AutoTwoAchievements.dat";
+        autoSave2PathItem = path + "/AutoTwoItem.dat";
         autoSave3Path = path + "/AutoThree.dat";
+        autoSave3PathSkins = path + "/AutoThreeSkins.dat";
+        autoSave3PathEnergy = path + "/AutoThreeEnergy.dat";
+        autoSave3PathAchievements = path + "/AutoThreeAchievements.dat";
+        autoSave3PathItem = path + "/AutoThreeItem.dat";
         autoSave4Path = path + "/AutoFour.dat";
+        autoSave4PathSkins = path + "/AutoFourSkins.dat";
+        autoSave4PathEnergy = path + "/AutoFourEnergy.dat";
+        autoSave4PathAchievements = path + "/AutoFourAchievements.dat";
+        autoSave4PathItem = path + "/AutoFourItem.dat";
 
         UpdateAutoSaveFiles();
 
@@ -152,6 +168,7 @@ public class Auto_Save : MonoBehaviour
                 if (autoSave1.Exists)
                 {
                     autoSave1.Delete();
+                    deleteParts(autoSave1Skins, autoSave1Energy, autoSave1Achievements, autoSave1Item);
                     currentAP.addAnnouncement("Autosave 1 deleted!");
                     UpdateAutoSaveFiles();
                 }
@@ -164,6 +181,7 @@ public class Auto_Save : MonoBehaviour
                 if (autoSave2.Exists)
                 {
                     autoSave2.Delete();
+                    deleteParts(autoSave2Skins, autoSave2Energy, autoSave2Achievements, autoSave2Item);
                     currentAP.addAnnouncement("Autosave 2 deleted!");
                     UpdateAutoSaveFiles();
                 }
@@ -176,6 +194,7 @@ public class Auto_Save : MonoBehaviour
                 if (autoSave3.Exists)
                 {
                     autoSave3.Delete();
+                    deleteParts(autoSave3Skins, autoSave3Energy, autoSave3Achievements, autoSave3Item);
                     currentAP.addAnnouncement("Autosave 3 deleted!");
                     UpdateAutoSaveFiles();
                 }
@@ -188,6 +207,7 @@ public class Auto_Save : MonoBehaviour
                 if (autoSave4.Exists)
                 {
                     autoSave4.Delete();
+                    deleteParts(autoSave4Skins, autoSave4Energy, autoSave4Achievements, autoSave4Item);
                     currentAP.addAnnouncement("Autosave 4 deleted!");
                     UpdateAutoSaveFiles();
                 }
@@ -202,9 +222,25 @@ public class Auto_Save : MonoBehaviour
     private void UpdateAutoSaveFiles()
     {
         autoSave1 = new FileInfo(autoSave1Path);
+        autoSave1Skins = new FileInfo(autoSave1PathSkins);
+        autoSave1Energy = new FileInfo(autoSave1PathEnergy);
+        autoSave1Achievements = new FileInfo(autoSave1PathAchievements);
+        autoSave1Item = new FileInfo(autoSave1PathItem);
         autoSave2 = new FileInfo(autoSave2Path);
+        autoSave2Skins = new FileInfo(autoSave2PathSkins);
+        autoSave2Energy = new FileInfo(autoSave2PathEnergy);
+        autoSave2Achievements = new FileInfo(autoSave2PathAchievements);
+        autoSave2Item = new FileInfo(autoSave2PathItem);
         autoSave3 = new FileInfo(autoSave3Path);
+        autoSave3Skins = new FileInfo(autoSave3PathSkins);
+        autoSave3Energy = new FileInfo(autoSave3PathEnergy);
+        autoSave3Achievements = new FileInfo(autoSave3PathAchievements);
+        autoSave3Item = new FileInfo(autoSave3PathItem);
         autoSave4 = new FileInfo(autoSave4Path);
+        autoSave4Skins = new FileInfo(autoSave4PathSkins);
+        autoSave4Energy = new FileInfo(autoSave4PathEnergy);
+        autoSave4Achievements = new FileInfo(autoSave4PathAchievements);
+        autoSave4Item = new FileInfo(autoSave4PathItem);
 
         if (autoSave1.Exists)
         {
@@ -281,6 +317,7 @@ public class Auto_Save : MonoBehaviour
 
                     Debug.Log("Loading autosave 1 from new format");
 
+                    loadParts(autoSave1PathSkins, autoSave1PathEnergy, autoSave1PathAchievements, autoSave1PathItem);
                     currentSaveManager.loadDataFromAutosave(currentSave);
                 }
                 break;
@@ -310,6 +347,7 @@ public class Auto_Save : MonoBehaviour
 
                     Debug.Log("Loading autosave 2 from new format");
 
+                    loadParts(autoSave2PathSkins, autoSave2PathEnergy, autoSave2PathAchievements, autoSave2PathItem);
                     currentSaveManager.loadDataFromAutosave(currentSave);
                 }
                 break;
@@ -339,6 +377,7 @@ public class Auto_Save : MonoBehaviour
 
                     Debug.Log("Loading autosave 3 from new format");
 
+                    loadParts(autoSave3PathSkins, autoSave3PathEnergy, autoSave3PathAchievements, autoSave3PathItem);
                     currentSaveManager.loadDataFromAutosave(currentSave);
                 }
                 break;
@@ -368,6 +407,7 @@ public class Auto_Save : MonoBehaviour
 
                     Debug.Log("Loading autosave 4 from new format");
 
+                    loadParts(autoSave4PathSkins, autoSave4PathEnergy, autoSave4PathAchievements, autoSave4PathItem);
                     currentSaveManager.loadDataFromAutosave(currentSave);
                 }
                 break;
@@ -427,6 +467,10 @@ public class Auto_Save : MonoBehaviour
     private void getSave(int f)
     {
         currentSave = currentSaveManager.getSaveForAuto();
+        currentSkinsSave = currentE.getSkinsSave();
+        currentEnergySave = currentEC.getEnergySaveFile();
+        currentAchievementSave = currentAC.getAchievementSave();
+        currentItemSave = currentIM.getItemFileForSave();
 
         switch (f)
         {
@@ -436,6 +480,7 @@ public class Auto_Save : MonoBehaviour
                 currentBF.Serialize(currentFS, currentSave);
                 currentFS.Close();
 
+                saveParts(autoSave1PathSkins, autoSave1PathEnergy, autoSave1PathAchievements, autoSave1PathItem);
                 PlayerPrefs.SetInt("LoadedAutoOne", 1);
                 PlayerPrefs.Save();
                 currentAP.addAnnouncement("Backup complete!");
@@ -446,6 +491,7 @@ public class Auto_Save : MonoBehaviour
                 fifteen.Serialize(sixteen, currentSave);
                 sixteen.Close();
 
+                saveParts(autoSave2PathSkins, autoSave2PathEnergy, autoSave2PathAchievements, autoSave2PathItem);
                 PlayerPrefs.SetInt("LoadedAutoTwo", 1);
                 PlayerPrefs.Save();
                 currentAP.addAnnouncement("Backup complete!");
@@ -456,6 +502,7 @@ public class Auto_Save : MonoBehaviour
                 twentyfive.Serialize(twentysix, currentSave);
                 twentysix.Close();
 
+                saveParts(autoSave3PathSkins, autoSave3PathEnergy, autoSave3PathAchievements, autoSave3PathItem);
                 PlayerPrefs.SetInt("LoadedAutoThree", 1);
                 PlayerPrefs.Save();
                 currentAP.addAnnouncement("Backup complete!");
@@ -466,11 +513,64 @@ public class Auto_Save : MonoBehaviour
                 thirtyfive.Serialize(thirtysix, currentSave);
                 thirtysix.Close();
 
+                saveParts(autoSave4PathSkins, autoSave4PathEnergy, autoSave4PathAchievements, autoSave4PathItem);
                 PlayerPrefs.SetInt("LoadedAutoFour", 1);
                 PlayerPrefs.Save();
                 currentAP.addAnnouncement("Backup complete!");
                 break;
         }
+    }
+
+    /// <summary>
+    /// Writes the skins, energy, achievement and item parts of a backup beside its main save
+    /// </summary>
+    private void saveParts(string skinsPath, string energyPath, string achievementsPath, string itemPath)
+    {
+        savePart(skinsPath, currentSkinsSave);
+        savePart(energyPath, currentEnergySave);
+        savePart(achievementsPath, currentAchievementSave);
+        savePart(itemPath, currentItemSave);
+    }
+
+    private void savePart(string p, object part)
+    {
+        currentBF = new BinaryFormatter();
+        currentFS = new FileStream(p, FileMode.Create);
+        currentBF.Serialize(currentFS, part);
+        currentFS.Close();
+    }
+
+    /// <summary>
+    /// Hands the skins, energy, achievement and item parts of a backup to their controllers
+    /// </summary>
+    private void loadParts(string skinsPath, string energyPath, string achievementsPath, string itemPath)
+    {
+        currentSkinsSave = (Extras_Manager.skinsSave)loadPart(skinsPath);
+        currentEnergySave = (Energy_Controller.energyTapSave)loadPart(energyPath);
+        currentAchievementSave = (Achievement_Controller.achievementSave)loadPart(achievementsPath);
+        currentItemSave = (Item_Manager.equipmentSaveFile)loadPart(itemPath);
+
+        currentE.loadFromAutosave(currentSkinsSave);
+        currentEC.loadFromAutosave(currentEnergySave);
+        currentAC.loadFromAutosave(currentAchievementSave);
+        currentIM.loadFromAutosave(currentItemSave);
+    }
+
+    private object loadPart(string p)
+    {
+        currentBF = new BinaryFormatter();
+        currentFS = new FileStream(p, FileMode.Open);
+        object part = currentBF.Deserialize(currentFS);
+        currentFS.Close();
+        return part;
+    }
+
+    private void deleteParts(FileInfo skins, FileInfo energy, FileInfo achievements, FileInfo item)
+    {
+        skins.Delete();
+        energy.Delete();
+        achievements.Delete();
+        item.Delete();
     }
 
     #region Interop Serialization Methods

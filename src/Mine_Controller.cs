@@ -548,7 +548,7 @@ public class Mine_Controller : MonoBehaviour {
 			if(i == 1){
 				tempMineCost = tempMineCost + 100;
 			}else{
-				tempMineCost = tempMineCost + (100 * Math.Pow(1.5, ((mineCount - 1) * 3)));
+				tempMineCost = tempMineCost + (100 * Math.Pow(1.5, ((i - 1) * 3)));
 			}
 		}
 		return tempMineCost;

@@ -257,6 +257,8 @@ public class Save_Load : MonoBehaviour {
 		} else {
 			loadDataFromQuarryPrestige ();
 		}
+
+		StartCoroutine (savePeriod ());
 	}
 
 	public void loadGameData()
