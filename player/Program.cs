@@ -98,9 +98,11 @@ public static class Commands
             .OrderBy(m => m.GetParameters().Length == (parts.Length > 1 ? 1 : 0) ? 0 : 1).FirstOrDefault();
         if (method == null) return "no public method " + typeName + "." + methodName;
         string button;
-        if (Scene.Buttons.TryGetValue(typeName + "." + methodName, out button) && !((Button)type.GetField(button).GetValue(found[index])).interactable)
+        if (Scene.Buttons.TryGetValue(typeName + "." + methodName, out button))
         {
-            return "not interactable: " + typeName + "." + button;
+            object control = type.GetField(button).GetValue(found[index]);
+            if (control is Button && !((Button)control).interactable) return "not interactable: " + typeName + "." + button;
+            if (control is GameObject && !((GameObject)control).activeInHierarchy) return "not shown: " + typeName + "." + button;
         }
         bool ticked;
         string field;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,10 +17,16 @@ public static class Scene
     static readonly Type[] manyOf = { typeof(Change_Block_Events), typeof(GnomeMovement), typeof(Super_Gnome), typeof(Dirt_Drop),
         typeof(Item_Container), typeof(Small_Item_Container), typeof(Equipment_Button) };
 
-    /// <summary>Buttons that call a method of their script and can be switched off: TYPE.METHOD to the script's Button field.</summary>
+    /// <summary>Buttons that call a method of their script and can be switched off or hidden: TYPE.METHOD to the script's Button or GameObject field.</summary>
     public static readonly Dictionary<string, string> Buttons = new Dictionary<string, string>
     {
         { "Credits.continueFromEULAScreen", "EULAContinueButton" },
+        { "Contract_Controller.completeContract1", "contract1Button" },
+        { "Contract_Controller.completeContract2", "contract2Button" },
+        { "Contract_Controller.completeContract3", "contract3Button" },
+        { "Item_Manager.activateSellAll", "buttonSellAll" },
+        { "Item_Manager.sellAllConfirm", "buttonSellAllConfirm" },
+        { "Item_Manager.sellAllCancel", "buttonSellAllCancel" },
     };
 
     /// <summary>Input fields whose end of editing calls a method of their script: TYPE.METHOD to the script's InputField field.</summary>
@@ -58,6 +65,9 @@ public static class Scene
         Lay();
         while (unfilled.Count > 0) Fill(unfilled.Dequeue());
         Get<Credits>().EULAContinueButton.interactable = false;
+        // The sell-all confirm and cancel buttons show only after "Sell all" is pressed.
+        Get<Item_Manager>().buttonSellAllConfirm.SetActive(false);
+        Get<Item_Manager>().buttonSellAllCancel.SetActive(false);
         Engine.EndLoad();
     }
 
@@ -132,13 +142,25 @@ public static class Scene
         Item_Manager items = Get<Item_Manager>();
         items.UIItemPrefab = new GameObject("UIItemPrefab");
         items.UIItemPrefab.AddComponent<Button>();
-        Add(items.UIItemPrefab, typeof(Item_Container));
+        Item_Container row = (Item_Container)Add(items.UIItemPrefab, typeof(Item_Container));
+        // Each list row holds its own texts and images, so every copy shows its own item.
+        row.UIText = Child(items.UIItemPrefab.transform, "UIText").AddComponent<Text>();
+        row.percentageText = Child(items.UIItemPrefab.transform, "percentageText").AddComponent<Text>();
+        row.mainBox = Child(items.UIItemPrefab.transform, "mainBox").AddComponent<Image>();
+        row.ItemImage = Child(items.UIItemPrefab.transform, "ItemImage").AddComponent<Image>();
+        row.highLightImage = Child(items.UIItemPrefab.transform, "highLightImage").AddComponent<Image>();
         Engine.MakePrefab(items.UIItemPrefab);
-        foreach (string part in new[] { "mainCharacterParent", "mainBootsParent", "mainGlovesParent", "mainJacketParent", "mainShovelParent", "mainHatParent" })
+        // The character's renderers sit under the part parents that the code hides part by part:
+        // the bases under mainCharacterParent, each item's (maleHat1Main, femaleHat1Main, ...) under its part.
+        foreach (string part in new[] { "Character", "Boots", "Gloves", "Jacket", "Shovel", "Hat" })
         {
-            Transform parent = new GameObject(part).transform;
-            for (int i = 0; i < 2; i++) Child(parent, part + i).AddComponent<SpriteRenderer>();
-            typeof(Item_Manager).GetField(part).SetValue(items, parent);
+            Transform parent = new GameObject("main" + part + "Parent").transform;
+            typeof(Item_Manager).GetField("main" + part + "Parent").SetValue(items, parent);
+            string renderers = part == "Character" ? "^(maleMain|femaleNoHatMain|femaleHatMain)$" : "^(male|female)" + part + "[1-6]Main$";
+            foreach (FieldInfo field in typeof(Item_Manager).GetFields().Where(f => f.FieldType == typeof(SpriteRenderer) && Regex.IsMatch(f.Name, renderers)))
+            {
+                field.SetValue(items, Child(parent, field.Name).AddComponent<SpriteRenderer>());
+            }
         }
 
         // The max-blocks field shows what is typed in its text; the research marks stay hidden until bought.

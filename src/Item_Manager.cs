@@ -1082,7 +1082,7 @@ public class Item_Manager : MonoBehaviour
             shovelList = currentSave.shovels;
             currentCrateCount = currentSave.crateCount;
 
-            if (currentCrateCount > 0)
+            if (currentCrateCount <= 0)
             {
                 startText.text = "Collect crates by tapping on the main screen, achieving awards or completing contracts!";
             }
@@ -3723,7 +3723,7 @@ public class Item_Manager : MonoBehaviour
             currentS.playUpgradeFail();
             currentAP.addAnnouncement("No items selected!");
         }
-        sellAll(list);
+        sellAll(currentSelectedList);
     }
 
     #endregion
@@ -3731,12 +3731,13 @@ public class Item_Manager : MonoBehaviour
     //Hand out the next unique item ID
     public long getItemID()
     {
-        // Returns the current counter and then stores the next value, so each caller gets a
-        // distinct ID. It saves at once so a restart does not hand out the same ID again. On a new
-        // save file the counter starts at the default of 0. For example, with the counter at 7 the
-        // caller gets 7 and the file holds 8.
-        long id = currentSave.currentItemID;
+        // Stores the next value of the counter and returns it, so each caller gets a distinct ID.
+        // It saves at once so a restart does not hand out the same ID again. On a new save file
+        // the counter starts at the default of 0, so the first ID is 1 and no item shares the 0
+        // of an empty slot. For example, with the counter at 7 the caller gets 8 and the file
+        // holds 8.
         currentSave.currentItemID++;
+        long id = currentSave.currentItemID;
         saveItems();
         return id;
     }

@@ -264,7 +264,6 @@ public class Save_Load : MonoBehaviour {
 	public void loadGameData()
 	{
 		currentGC.setVars(currentSaveDirtTwo.dirtAmount,currentSaveDirtTwo.overallBlocks,currentSaveDirtTwo.killedGnomes,currentSaveDirtTwo.fullMinesMined, currentSaveDirtTwo.tapCount, currentSaveDirtTwo.dayCycles, currentSaveDirtTwo.upgradeTapCount, currentSaveDirtTwo.upgradeFenceCount, currentSaveDirtTwo.upgradeRefineryCount, currentSaveDirtTwo.upgradeDiggerCount, currentSaveDirtTwo.maxBlocks, currentSaveDirtTwo.overallDirt);
-		currentGG.createGround (currentSaveDirtTwo.upgradeForemanCount);
 		currentU.setUpgrades (currentSaveDirtTwo.upgradeTapCount, currentSaveDirtTwo.upgradeDiggerCount, currentSaveDirtTwo.upgradeFenceCount, currentSaveDirtTwo.upgradeForemanCount,currentSaveDirtTwo.upgradeRefineryCount);
 		currentGM.setUpgrades(currentSaveDirtTwo.generatorUpgradeCount);
 		currentEM.setupExtras (currentSaveDirtTwo.hasDemonSkin,
@@ -275,6 +274,7 @@ public class Save_Load : MonoBehaviour {
 			currentSaveDirtTwo.diggerskinActive,
 			currentSaveDirtTwo.factorySkinActive,
 			currentSaveDirtTwo.nameCompany);
+		currentGG.createGround (currentSaveDirtTwo.upgradeForemanCount);
 		currentRLM.setActiveResearchVars ();
 		currentAC.beginAchievements ();
 		currentCC.beginContracts ();
