@@ -192,6 +192,12 @@ public static class Scene
         gnome.AddEvent("Jump", 0.2f, "playGnomeLeave");
         gnome.AddEvent("Jump", 0.6f, "resetText");
         Get<Gnome_Throw>().gnomeAnimator = gnome;
+        // The "+N" texts of the power gnome, tap frenzy and laser drill float by the Announce_UI_object on their own object.
+        Get<Gnome_Throw>().announceText = Announced("announceText");
+        Get<Tap_Effect>().announcementObject = Announced("announcementObject");
+        Laser_Drill_Effect laser = Get<Laser_Drill_Effect>();
+        laser.laserDrillAnnounce = Announced("laserDrillAnnounce");
+        laser.laserDrillAnnounceAccess = laser.laserDrillAnnounce.GetComponent<Announce_UI_object>();
         Animator merge = Get<Item_Merger>().gameObject.AddComponent<Animator>();
         merge.AddEvent("Merge", 1f, "doRobotColour");
         merge.AddEvent("Merge", 2f, "enableButtons");
@@ -210,6 +216,15 @@ public static class Scene
         BoxCollider2D collider = building.AddComponent<BoxCollider2D>();
         collider.size = new Vector2(2, 2);
         return collider;
+    }
+
+    /// <summary>A floating text: a Text with its Announce_UI_object, in a panel of its own.</summary>
+    static Text Announced(string name)
+    {
+        GameObject g = Held(name);
+        Text text = g.AddComponent<Text>();
+        Add(g, typeof(Announce_UI_object));
+        return text;
     }
 
     /// <summary>Every public field still empty gets what the scene would have held there.</summary>

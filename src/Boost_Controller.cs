@@ -27,7 +27,7 @@ public class Boost_Controller : MonoBehaviour {
     /// Raises each boost length by increaseBoostTime percent. For example, 50 gives 30s for digger
     /// and dirt boosts and 15s for the special boost.
     /// </summary>
-    private void setNewGeneratorTimes(int toSet)
+    public void setNewGeneratorTimes(int toSet)
     {
         increaseBoostTime = toSet;
         diggerBoostTime = 20f + (20f * (increaseBoostTime / 100f));

@@ -50,9 +50,9 @@ public class Gnome_Throw : MonoBehaviour {
         currentS.playGnomeLand();
     }
     /// <summary>
-    /// Each of the 10 cycles (0 to 9) adds a tenth of gnomeDirt to the spendable dirt. The full
-    /// gnomeDirt goes to overallDirt every cycle. On the tenth call the counter resets, throwing
-    /// clears and the jump-away trigger fires.
+    /// Each of the 10 cycles (0 to 9) adds a tenth of gnomeDirt to the spendable dirt and to
+    /// overallDirt. On the tenth call the counter resets, throwing clears and the jump-away trigger
+    /// fires.
     /// </summary>
     public void addGnomeCycle()
     {
@@ -62,7 +62,6 @@ public class Gnome_Throw : MonoBehaviour {
         announceText.gameObject.SetActive(true);
         announceText.text = "+" + currentGC.getDirtAsStringForAnnounce(gnomeDirt/10);
         announceText.GetComponent<Announce_UI_object>().startText(0.4f);
-        currentGC.overallDirt += gnomeDirt;
         currentGC.UpdateProgressBar();
         currentGC.setDirtText(true);
         if (gnomeThrowCycle>=9) {

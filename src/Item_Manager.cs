@@ -1326,7 +1326,7 @@ public class Item_Manager : MonoBehaviour
                     else
                     {
                         glovesButton.setButtonVars(getPrefix(equippedGloves.rarity), "Gloves", "+" + (getRoll(equippedGloves.rarity, equippedGloves.itemRoll)) + "% generator boost time", equippedGloves.rarity);
-                        currentBC.increaseBoostTime = getRoll(equippedGloves.rarity, equippedGloves.itemRoll);
+                        currentBC.setNewGeneratorTimes(getRoll(equippedGloves.rarity, equippedGloves.itemRoll));
                         resetGloveBase();
                         switch (equippedGloves.itemImage)
                         {
@@ -1582,7 +1582,7 @@ public class Item_Manager : MonoBehaviour
                     else
                     {
                         glovesButton.setButtonVars(getPrefix(equippedGloves.rarity), "Gloves", "+" + (getRoll(equippedGloves.rarity, equippedGloves.itemRoll)) + "% generator boost time", equippedGloves.rarity);
-                        currentBC.increaseBoostTime = getRoll(equippedGloves.rarity, equippedGloves.itemRoll);
+                        currentBC.setNewGeneratorTimes(getRoll(equippedGloves.rarity, equippedGloves.itemRoll));
                         resetGloveBase();
                         switch (equippedGloves.itemImage)
                         {
@@ -1796,7 +1796,7 @@ public class Item_Manager : MonoBehaviour
                 bootsButton.setButtonVars(getPrefix(equippedBoots.rarity), "Boots", "+" + (getRoll(equippedBoots.rarity, equippedBoots.itemRoll)) + "% auto-digger speed", equippedBoots.rarity);
                 currentGC.increaseAutoDiggerSpeed = getRoll(equippedBoots.rarity, equippedBoots.itemRoll);
                 glovesButton.setButtonVars(getPrefix(equippedGloves.rarity), "Gloves", "+" + (getRoll(equippedGloves.rarity, equippedGloves.itemRoll)) + "% generator boost time", equippedGloves.rarity);
-                currentBC.increaseBoostTime = getRoll(equippedGloves.rarity, equippedGloves.itemRoll);
+                currentBC.setNewGeneratorTimes(getRoll(equippedGloves.rarity, equippedGloves.itemRoll));
                 shovelButton.setButtonVars(getPrefix(equippedShovel.rarity), "Tool", "+" + (getRoll(equippedShovel.rarity, equippedShovel.itemRoll)) + "% tapped dirt", equippedShovel.rarity);
                 currentGC.increasedTappedDirt = getRoll(equippedShovel.rarity, equippedShovel.itemRoll);
             }
@@ -1809,7 +1809,7 @@ public class Item_Manager : MonoBehaviour
                 bootsButton.setButtonVars(getPrefix(equippedBoots.rarity), "Boots", "+" + (getRoll(equippedBoots.rarity, equippedBoots.itemRoll)) + "% auto-digger speed", equippedBoots.rarity);
                 currentGC.increaseAutoDiggerSpeed = getRoll(equippedBoots.rarity, equippedBoots.itemRoll);
                 glovesButton.setButtonVars(getPrefix(equippedGloves.rarity), "Gloves", "+" + (getRoll(equippedGloves.rarity, equippedGloves.itemRoll)) + "% generator boost time", equippedGloves.rarity);
-                currentBC.increaseBoostTime = getRoll(equippedGloves.rarity, equippedGloves.itemRoll);
+                currentBC.setNewGeneratorTimes(getRoll(equippedGloves.rarity, equippedGloves.itemRoll));
                 shovelButton.setButtonVars(getPrefix(equippedShovel.rarity), "Tool", "+" + (getRoll(equippedShovel.rarity, equippedShovel.itemRoll)) + "% tapped dirt", equippedShovel.rarity);
                 currentGC.increasedTappedDirt = getRoll(equippedShovel.rarity, equippedShovel.itemRoll);
             }
@@ -1854,7 +1854,7 @@ public class Item_Manager : MonoBehaviour
                 bootsButton.setButtonVars(getPrefix(equippedBoots.rarity), "Boots", "+" + (getRoll(equippedBoots.rarity, equippedBoots.itemRoll)) + "% auto-digger speed", equippedBoots.rarity);
                 currentGC.increaseAutoDiggerSpeed = getRoll(equippedBoots.rarity, equippedBoots.itemRoll);
                 glovesButton.setButtonVars(getPrefix(equippedGloves.rarity), "Gloves", "+" + (getRoll(equippedGloves.rarity, equippedGloves.itemRoll)) + "% generator boost time", equippedGloves.rarity);
-                currentBC.increaseBoostTime = getRoll(equippedGloves.rarity, equippedGloves.itemRoll);
+                currentBC.setNewGeneratorTimes(getRoll(equippedGloves.rarity, equippedGloves.itemRoll));
                 shovelButton.setButtonVars(getPrefix(equippedShovel.rarity), "Tool", "+" + (getRoll(equippedShovel.rarity, equippedShovel.itemRoll)) + "% tapped dirt", equippedShovel.rarity);
                 currentGC.increasedTappedDirt = getRoll(equippedShovel.rarity, equippedShovel.itemRoll);
             }
@@ -1867,7 +1867,7 @@ public class Item_Manager : MonoBehaviour
                 bootsButton.setButtonVars(getPrefix(equippedBoots.rarity), "Boots", "+" + (getRoll(equippedBoots.rarity, equippedBoots.itemRoll)) + "% auto-digger speed", equippedBoots.rarity);
                 currentGC.increaseAutoDiggerSpeed = getRoll(equippedBoots.rarity, equippedBoots.itemRoll);
                 glovesButton.setButtonVars(getPrefix(equippedGloves.rarity), "Gloves", "+" + (getRoll(equippedGloves.rarity, equippedGloves.itemRoll)) + "% generator boost time", equippedGloves.rarity);
-                currentBC.increaseBoostTime = getRoll(equippedGloves.rarity, equippedGloves.itemRoll);
+                currentBC.setNewGeneratorTimes(getRoll(equippedGloves.rarity, equippedGloves.itemRoll));
                 shovelButton.setButtonVars(getPrefix(equippedShovel.rarity), "Tool", "+" + (getRoll(equippedShovel.rarity, equippedShovel.itemRoll)) + "% tapped dirt", equippedShovel.rarity);
                 currentGC.increasedTappedDirt = getRoll(equippedShovel.rarity, equippedShovel.itemRoll);
             }

@@ -163,7 +163,6 @@ public class Laser_Drill_Effect : MonoBehaviour {
         laserDrillAnnounce.gameObject.SetActive(true);
         laserDrillAnnounce.rectTransform.anchoredPosition = textPositionList[Random.Range(0,textPositionList.Length)];
         laserDrillAnnounceAccess.startText(0.1f);
-        currentGC.overallDirt += laserDirt / maxWiggles;
         currentGC.UpdateProgressBar();
         currentGC.overallBlocks += 10000 / maxWiggles;
         currentAC.checkBlockCount(currentGC.overallBlocks, false);

@@ -462,11 +462,7 @@ public class Mine_Controller : MonoBehaviour {
 			dirtMineStr = (dirtOverall / 1E+106).ToString("n2") + "mg";
 		} else if (dirtOverall >= 1E+103) {
 			dirtMineStr = (dirtOverall / 1E+103).ToString("n2") + "tg";
-		}
-		
-		// This second chain runs after the first whatever it chose, so any branch taken here
-		// replaces the string set above.
-		if (dirtOverall >= 1E+100) {
+		} else if (dirtOverall >= 1E+100) {
 			dirtMineStr = (dirtOverall / 1E+100).ToString("n2") + "g";
 		} else if (dirtOverall >= 1E+99) {
 			dirtMineStr = (dirtOverall / 1E+99).ToString("n2") + "ddv";
@@ -1163,9 +1159,7 @@ public class Mine_Controller : MonoBehaviour {
 
 			tempDirtMine = tempDirtMine * dirtMineBaseTime;
 
-			// After recalculateReturnAmounts this multiplier is 70 for the level 0 preview, while
-			// built levels use 101.
-			if(allDiamondMines) tempDirtMine = tempDirtMine * 70;
+			if(allDiamondMines) tempDirtMine = tempDirtMine * 101;
 			tempDirtMine = tempDirtMine * baseDirt;
             // The land bonus is added first. The q and o bonuses are then worked out from the
             // land-boosted total and added side by side, not compounded on each other. Example:

@@ -26,7 +26,7 @@ public class Tap_Effect : MonoBehaviour {
     private void Start()
     {
         glowStartColour = glowCharacter.color;
-        glowEndColour = new Color((float)glowStartColour.r, (float)glowStartColour.g, (float)glowStartColour.b, 255f);
+        glowEndColour = new Color32(glowStartColour.r, glowStartColour.g, glowStartColour.b, 255);
     }
     public bool activateTapEffect()
     {

@@ -156,12 +156,10 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
+            // Each script that has the method gets it; what it throws is kept, as Unity logs it and goes on.
             foreach (Component c in components.ToArray())
             {
-                MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                if (m == null || !(c is MonoBehaviour)) continue;
-                object result = m.Invoke(c, null);
-                if (result is IEnumerator) (c as MonoBehaviour).StartCoroutine((IEnumerator)result);
+                if (c is MonoBehaviour) Engine.Call((MonoBehaviour)c, methodName);
             }
         }
 
