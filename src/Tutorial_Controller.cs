@@ -819,6 +819,8 @@ public class Tutorial_Controller : MonoBehaviour
                     currentSave.cratesAndItemsTutorialComplete = true;
                     currentSave.achievementsTutorialComplete = true;
                     currentSave.researchTutorialComplete = true;
+                    currentSave.generatorTutorialComplete = true;
+                    currentSave.energyTutorialComplete = true;
 
                     break;
             }
