@@ -243,6 +243,8 @@ public class ItemTests
             Assert.True(em.diverObj.enabled);
             // The load sets the skins up before it lays the ground, whose foreman reads them.
             Assert.True(em.demonForeman.enabled && !em.defaultForeman.enabled);
+            game.Run("click Game_Controller.getDemonSkin");
+            Assert.True(em.defaultForeman.enabled && !em.demonForeman.enabled);
             Assert.Empty(Engine.Errors);
         }
     }
