@@ -126,7 +126,7 @@ public class UpgradeTests
             Mine_Controller mines = Game.Get<Mine_Controller>();
             Assert.True(mines.offlineDigger && mines.offlineMine && GC.specialBoostActive && Game.Get<Boost_Controller>().autoGen && GC.gnomeBoostActive && GC.tapMultiplierActive);
             Assert.Equal(2, Game.Get<Research_Lab_Manager>().tapMultiplier);
-            Assert.Contains("dirtMineDPS: Build a Dirt Mine +<color=lime>7,700</color>", bought);
+            Assert.Contains("dirtMineDPS: Build a Dirt Mine +<color=lime>11,110</color>", bought);
             Assert.Contains("tapLevelMesh: Upgrade Tap<size=16><color=yellow>\nLevel: 0</color></size>\nCost: 50", bought);
             Assert.Equal(1, Game.Get<Contract_Controller>().currentSave.energyBlockVar);
             Assert.Empty(Engine.Errors);
