@@ -90,6 +90,7 @@ public static class Commands
             typeName = typeName.Substring(0, typeName.IndexOf('#'));
         }
         if (typeName == "Extras_Manager" && methodName.StartsWith("unlock")) return "refused: " + methodName + " grants a purchase; no store is here";
+        if (typeName == "Contract_Controller" && methodName.StartsWith("contract") && methodName.EndsWith("CompleteAD")) return "refused: " + methodName + " rewards a watched ad; no ads are here";
         Type type = typeof(Game_Controller).Assembly.GetType(typeName);
         if (type == null) return "no script " + typeName;
         Component[] found = Engine.FindAll<Component>().Where(c => c.GetType() == type).ToArray();
