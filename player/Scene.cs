@@ -71,6 +71,9 @@ public static class Scene
         // The sell-all confirm and cancel buttons show only after "Sell all" is pressed.
         Get<Item_Manager>().buttonSellAllConfirm.SetActive(false);
         Get<Item_Manager>().buttonSellAllCancel.SetActive(false);
+        // The game opens by day: the night sky and its stars wait for the first day's end.
+        Get<Day_Night>().nightSky.SetActive(false);
+        Get<Day_Night>().stars.SetActive(false);
         Engine.EndLoad();
     }
 
@@ -122,9 +125,14 @@ public static class Scene
         boosts.diggerCollider = Building("Digger", -6);
         boosts.foremanCollider = Building("Foreman", -2);
         boosts.refineryCollider = Building("Refinery", 2);
+        // A building takes taps only while its boost is lit; Boost_Controller enables its collider then.
+        boosts.diggerCollider.enabled = boosts.foremanCollider.enabled = boosts.refineryCollider.enabled = false;
         Energy_Controller energy = Get<Energy_Controller>();
         energy.energyTap = Building("Energy_Tap", 6).gameObject;
 
+        // Gnomes come in on the right of the gnome line and walk left to the dirt pile at x = 0.
+        gc.gnomeSpawn = new GameObject("gnomeSpawn").transform;
+        gc.gnomeSpawn.position = new Vector3(3, 0, 0);
         for (int i = 0; i < 6; i++)
         {
             gc.gnomePool1.Add((GnomeMovement)Add(new GameObject("gnome" + i), typeof(GnomeMovement)));

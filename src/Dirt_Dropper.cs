@@ -29,7 +29,7 @@ public class Dirt_Dropper : MonoBehaviour
 
     void Start()
     {
-
+        createDirtPool();
     }
     /// <summary>
     /// Returns at once. The sprite swap happens later, when the coroutine sees a full pool.
@@ -97,9 +97,16 @@ public class Dirt_Dropper : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Makes the ten drops that spawnDirt takes in turn; each one hides itself in its own Start.
+    /// </summary>
     void createDirtPool()
     {
-       
+        for (int i = 0; i < 10; i++)
+        {
+            dirtPool.Add(Instantiate(dirt, transform.position, Quaternion.identity).GetComponent<Dirt_Drop>());
+        }
+        dirtPoolCreated = true;
     }
 
 
@@ -118,10 +125,25 @@ public class Dirt_Dropper : MonoBehaviour
         }
     }   
 
+    /// <summary>
+    /// Shows the next drop of the pool and lets it fall, going round the ten in order.
+    /// </summary>
     void spawnDirt() 
     {
-        
-     
+        if (dirtPoolCreated)
+        {
+            currentDrop = dirtPool[dirtPoolCount];
+            currentDrop.setGameObject(true);
+            currentDrop.doDrop();
+            if (dirtPoolCount + 1 >= dirtPool.Count)
+            {
+                dirtPoolCount = 0;
+            }
+            else
+            {
+                dirtPoolCount += 1;
+            }
+        }
     }
 
     /// <summary>

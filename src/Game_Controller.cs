@@ -1747,7 +1747,6 @@ public class Game_Controller : MonoBehaviour {
     double tempDiggerDirtNinety;
     double tempDiggerDirtValue;
     double tempDiggerDirtMultiplier;
-    int tempDiggerExcessBlocks;
     /// <summary>
     /// Values the auto-dig blocks above maxBlocks without touching the ground. Up to 1000 are
     /// rolled. With more than 1000, the sample total is divided by 1000 and multiplied by the full
@@ -1761,6 +1760,7 @@ public class Game_Controller : MonoBehaviour {
         float foremanChance = currentGenerator.getForeman();
         tempDiggerDirtValue = 0;
         int energyBlockCount = 0;
+        int tempDiggerExcessBlocks = 0;
         if (autoDigAmountLoop > 1000)
         {
             tempDiggerExcessBlocks = autoDigAmountLoop;
@@ -2127,7 +2127,7 @@ public class Game_Controller : MonoBehaviour {
             }
             else
             {
-                tempLaserDirt += (dirtModifierPlusBase);
+                tempLaserDirt = (dirtModifierPlusBase);
             }
             tempLaserDirtNinety += tempLaserDirt;
         }
@@ -3024,7 +3024,7 @@ public class Game_Controller : MonoBehaviour {
             }
             else
             {
-                tapTempOverNineteyCalcProgressive += (dirtModifierPlusBase);
+                tapTempOverNineteyCalcProgressive = (dirtModifierPlusBase);
             }
             tapTempOverNineteyCalc += tapTempOverNineteyCalcProgressive;
         }
