@@ -59,11 +59,7 @@ public class DiggingTests
 
             // A digger excess past 1000 is scaled by its own count, not by an earlier one.
             game.Run("click Upgrades.upgradeDiggerHundred", "click Upgrades.upgradeDiggerHundred");
-            Settings_Manager settings = Game.Get<Settings_Manager>();
-            settings.currentIFT.text = "1";
-            game.Run("click Settings_Manager.textChanged", "wait 1.5");
-            settings.currentIFT.text = (gc.autoDigAmount - 1000).ToString();
-            game.Run("click Settings_Manager.textChanged", "wait 1.5");
+            game.Run("click Settings_Manager.textChanged 1", "wait 1.5", "click Settings_Manager.textChanged " + (gc.autoDigAmount - 1000), "wait 1.5");
             Assert.Matches(@"^\+6\.\d\dk$", gc.currentAnnounceObj.GetComponent<UnityEngine.UI.Text>().text);
             Assert.Empty(Engine.Errors);
         }
