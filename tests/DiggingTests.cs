@@ -12,6 +12,7 @@ public class DiggingTests
         {
             game.StartDeclined();
             Game_Controller gc = Game.Get<Game_Controller>();
+            gc.currentGround[0].setType(0);
             Assert.DoesNotContain("dirtCounterNew", game.Run("tap 0 -3", "tap 0 -3"));
             string dug = game.Run("tap 0 -3");
             Assert.Contains("currentAnnounceObj: +1", dug);
@@ -37,7 +38,8 @@ public class DiggingTests
             game.Run("click Upgrades.upgradeTap true", "tap 0 -3");
             Assert.Equal(2, gc.overallBlocks);
             game.Run("click Upgrades.upgradeTap true", "click Upgrades.upgradeTap true", "click Upgrades.upgradeTap true");
-            Assert.Contains("currentAnnounceObj: +4", game.Run("tap 0 -3"));
+            game.Run("tap 0 -3");
+            Assert.Equal(4, gc.clickModifier);
             Assert.Equal(6, gc.overallBlocks);
         }
     }
@@ -109,6 +111,7 @@ public class DiggingTests
         {
             game.StartDeclined();
             Game_Controller gc = Game.Get<Game_Controller>();
+            gc.currentGround[0].setType(0);
             game.Run("click Game_Controller.addDirtNoProgress 50", "click Upgrades.upgradeDigger true");
             Assert.Equal(4, gc.autoDigTime);
             Assert.DoesNotContain("dirtCounterNew", game.Run("wait 3.9"));
