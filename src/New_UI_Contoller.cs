@@ -245,6 +245,10 @@ public class New_UI_Contoller : MonoBehaviour
         achievementCanvas.enabled = false;
         contractCanvas.enabled = false;
         skinsCanvas.enabled = false;
+
+        // The hint and number-name pages open on their first page.
+        closeHints();
+        closeValues();
     }
 
     void OnGUI()
