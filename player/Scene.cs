@@ -68,6 +68,8 @@ public static class Scene
         Lay();
         while (unfilled.Count > 0) Fill(unfilled.Dequeue());
         Get<Credits>().EULAContinueButton.interactable = false;
+        // The sound toggle is ticked in the scene; Sound.Start unticks it while "Mute" is 0.
+        Get<Sound>().soundT.SetIsOnWithoutNotify(true);
         // The sell-all confirm and cancel buttons show only after "Sell all" is pressed.
         Get<Item_Manager>().buttonSellAllConfirm.SetActive(false);
         Get<Item_Manager>().buttonSellAllCancel.SetActive(false);
