@@ -67,6 +67,8 @@ public static class Scene
 
         Lay();
         while (unfilled.Count > 0) Fill(unfilled.Dequeue());
+        // The EULA screen waits hidden until Credits.movePolicy shows it to a player who has not agreed.
+        Get<Credits>().EULAMessage.SetActive(false);
         Get<Credits>().EULAContinueButton.interactable = false;
         // The sound toggle is ticked in the scene; Sound.Start unticks it while "Mute" is 0.
         Get<Sound>().soundT.SetIsOnWithoutNotify(true);
