@@ -18,6 +18,8 @@ public class Game : IDisposable
     {
         Engine.Clear();
         Engine.DataPath = Folder;
+        // The same rolls every run, so a test sees the same blocks, items and contracts each time.
+        UnityEngine.Random.generator = new System.Random(1);
         Directory.CreateDirectory(Folder);
     }
 
