@@ -179,7 +179,6 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            bool wasLoading = Engine.loading;
             GameObject copy = new GameObject(source.name);
             copy.active = source.active;
             copy.tag = source.tag;
