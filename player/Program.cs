@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The start: builds the scene, then reads one command a line from standard input and prints the
-/// texts that changed and any exception a script threw.
+/// texts that changed, the sounds played, the addresses opened and any exception a script threw.
 /// </summary>
 public static class Program
 {
@@ -20,24 +20,30 @@ public static class Program
         {
             string output = Commands.Execute(line);
             if (output.Length > 0) Console.WriteLine(output);
-            if (line.Trim() == "quit") break;
+            if (Engine.QuitCalled) break;
         }
     }
 }
 
-/// <summary>The player's commands: wait, tap, key, click and quit, in game time.</summary>
+/// <summary>The player's commands: wait, tap, key, click, focus and quit, in game time.</summary>
 public static class Commands
 {
     /// <summary>Seconds of game time a frame lasts.</summary>
     public const float Step = 0.05f;
+    public const string Usage = "usage: wait S, tap X Y, key NAME, click TYPE.METHOD [ARG], focus false|true, quit";
     static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
-    static int errorsShown;
+    static readonly Dictionary<AudioSource, int> heard = new Dictionary<AudioSource, int>();
+    static int errorsShown, urlsShown;
 
     /// <summary>Builds the scene and runs its first frame.</summary>
     public static string Start()
     {
         shown.Clear();
+        heard.Clear();
         errorsShown = Engine.Errors.Count;
+        Engine.OpenedUrls.Clear();
+        urlsShown = 0;
+        Engine.QuitCalled = false;
         Scene.Build(0);
         Engine.Frame(Step);
         return Changes();
@@ -48,31 +54,47 @@ public static class Commands
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return "";
         string rest = words.Length > 1 ? words[1].Trim() : "";
-        switch (words[0])
+        try
         {
-            case "wait":
-                Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture), Step);
-                break;
-            case "tap":
-                string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                Engine.Touch(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
-                Engine.Frame(Step);
-                break;
-            case "key":
-                Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest));
-                Engine.Frame(Step);
-                break;
-            case "click":
-                string refused = Click(rest);
-                if (refused != null) return refused;
-                Engine.Frame(Step);
-                break;
-            case "quit":
-                Engine.Broadcast("OnApplicationQuit");
-                break;
-            default:
-                return "unknown command: " + words[0] + " (wait S, tap X Y, key NAME, click TYPE.METHOD [ARG], quit)";
+            switch (words[0])
+            {
+                case "wait":
+                    Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture), Step);
+                    break;
+                case "tap":
+                    string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Engine.Touch(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                    Engine.Frame(Step);
+                    break;
+                case "key":
+                    Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+                    Engine.Frame(Step);
+                    break;
+                case "click":
+                    string refused = Click(rest);
+                    if (refused != null) return refused;
+                    Engine.Frame(Step);
+                    break;
+                case "focus":
+                    // The game is left (false) or reopened (true), as a phone tells every script.
+                    Engine.Broadcast("OnApplicationFocus", bool.Parse(rest));
+                    Engine.Frame(Step);
+                    break;
+                case "quit":
+                    Application.Quit();
+                    break;
+                default:
+                    return Usage;
+            }
         }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidCastException
+            || e is OverflowException || e is TargetParameterCountException || e is InvalidOperationException)
+        {
+            // A command the player mistyped (a missing or wrong number, an argument a method does not take).
+            return Usage;
+        }
+        // Application.Quit, from the quit command or the game's own Escape, ends the game as the engine does.
+        if (Engine.QuitCalled) Engine.Broadcast("OnApplicationQuit");
         return Changes();
     }
 
@@ -90,11 +112,14 @@ public static class Commands
             typeName = typeName.Substring(0, typeName.IndexOf('#'));
         }
         if (typeName == "Extras_Manager" && methodName.StartsWith("unlock")) return "refused: " + methodName + " grants a purchase; no store is here";
+        // A skin is worn only through Game_Controller.get*Skin, which checks it is owned; these switches check nothing.
+        if (typeName == "Extras_Manager" && methodName.StartsWith("activate") && methodName != "activateNoSkin") return "refused: " + methodName + " wears a skin without its purchase; no store is here";
         if (typeName == "Contract_Controller" && methodName.StartsWith("contract") && methodName.EndsWith("CompleteAD")) return "refused: " + methodName + " rewards a watched ad; no ads are here";
         Type type = typeof(Game_Controller).Assembly.GetType(typeName);
         if (type == null) return "no script " + typeName;
         Component[] found = Engine.FindAll<Component>().Where(c => c.GetType() == type).ToArray();
         if (index >= found.Length) return "the scene holds no " + typeName + "#" + index;
+        if (!found[index].gameObject.activeInHierarchy) return "not shown: " + typeName + "#" + index;
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == methodName)
             .OrderBy(m => m.GetParameters().Length == (parts.Length > 1 ? 1 : 0) ? 0 : 1).FirstOrDefault();
         if (method == null) return "no public method " + typeName + "." + methodName;
@@ -103,7 +128,12 @@ public static class Commands
         {
             object control = type.GetField(button).GetValue(found[index]);
             if (control is Button && !((Button)control).interactable) return "not interactable: " + typeName + "." + button;
-            if (control is GameObject && !((GameObject)control).activeInHierarchy) return "not shown: " + typeName + "." + button;
+            if (!(control is Component ? ((Component)control).gameObject : (GameObject)control).activeInHierarchy) return "not shown: " + typeName + "." + button;
+        }
+        if (Scene.Covers.TryGetValue(typeName + "." + methodName, out button))
+        {
+            Image cover = (Image)type.GetField(button).GetValue(found[index]);
+            if (cover.enabled && cover.gameObject.activeInHierarchy) return "covered: " + typeName + "." + button;
         }
         bool ticked;
         string field;
@@ -125,7 +155,6 @@ public static class Commands
                 // An input field whose end of editing calls this method: the text is typed, then it is called.
                 InputField input = (InputField)type.GetField(field).GetValue(found[index]);
                 input.text = parts[1].Trim();
-                foreach (Text shown in input.GetComponentsInChildren<Text>()) shown.text = input.text;
                 method.Invoke(found[index], null);
             }
             else
@@ -153,7 +182,7 @@ public static class Commands
         return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Every Text and TextMesh whose text changed since the last command, and the new exceptions.</summary>
+    /// <summary>Every Text and TextMesh whose text changed since the last command, the new sounds, addresses and exceptions.</summary>
     public static string Changes()
     {
         List<string> lines = new List<string>();
@@ -165,6 +194,14 @@ public static class Commands
             if (shown.TryGetValue(c, out before) ? before != text : text.Length > 0) lines.Add(c.gameObject.name + ": " + text);
             shown[c] = text;
         }
+        foreach (AudioSource source in Engine.FindAll<AudioSource>())
+        {
+            int count;
+            heard.TryGetValue(source, out count);
+            foreach (AudioClip clip in source.played.Skip(count)) if (clip != null) lines.Add("sound: " + clip.name);
+            heard[source] = source.played.Count;
+        }
+        for (; urlsShown < Engine.OpenedUrls.Count; urlsShown++) lines.Add("opened: " + Engine.OpenedUrls[urlsShown]);
         for (; errorsShown < Engine.Errors.Count; errorsShown++)
         {
             Exception e = Engine.Errors[errorsShown];

@@ -21,6 +21,7 @@ public static class Scene
     public static readonly Dictionary<string, string> Buttons = new Dictionary<string, string>
     {
         { "Credits.continueFromEULAScreen", "EULAContinueButton" },
+        { "Credits.EULAPrivacyToggleValueChanged", "EULAPrivacyPolicyToggle" },
         { "Contract_Controller.completeContract1", "contract1Button" },
         { "Contract_Controller.completeContract2", "contract2Button" },
         { "Contract_Controller.completeContract3", "contract3Button" },
@@ -30,6 +31,16 @@ public static class Scene
         { "Item_Manager.activateSellAll", "buttonSellAll" },
         { "Item_Manager.sellAllConfirm", "buttonSellAllConfirm" },
         { "Item_Manager.sellAllCancel", "buttonSellAllCancel" },
+        { "Item_Manager.changeGender", "maleButton" },
+    };
+
+    /// <summary>Buttons that a lock image covers until their unlock is bought: TYPE.METHOD to the script's Image field.</summary>
+    public static readonly Dictionary<string, string> Covers = new Dictionary<string, string>
+    {
+        { "Energy_Controller.hyperQuarry", "lockedQuarry" },
+        { "Energy_Controller.laserDrill", "lockedLaser" },
+        { "Energy_Controller.powerGnome", "lockedgnome" },
+        { "Energy_Controller.tapEffect", "lockedTapLord" },
     };
 
     /// <summary>Input fields whose end of editing calls a method of their script: TYPE.METHOD to the script's InputField field.</summary>
@@ -67,14 +78,23 @@ public static class Scene
 
         Lay();
         while (unfilled.Count > 0) Fill(unfilled.Dequeue());
-        // The EULA screen waits hidden until Credits.movePolicy shows it to a player who has not agreed.
-        Get<Credits>().EULAMessage.SetActive(false);
-        Get<Credits>().EULAContinueButton.interactable = false;
+        // The EULA screen holds its toggle and continue button, and waits hidden until Credits.movePolicy
+        // shows it to a player who has not agreed.
+        Credits credits = Get<Credits>();
+        credits.EULAPrivacyPolicyToggle.transform.SetParent(credits.EULAMessage.transform, false);
+        credits.EULAContinueButton.transform.SetParent(credits.EULAMessage.transform, false);
+        credits.EULAMessage.SetActive(false);
+        credits.EULAContinueButton.interactable = false;
         // The sound toggle is ticked in the scene; Sound.Start unticks it while "Mute" is 0.
         Get<Sound>().soundT.SetIsOnWithoutNotify(true);
-        // The sell-all confirm and cancel buttons show only after "Sell all" is pressed.
-        Get<Item_Manager>().buttonSellAllConfirm.SetActive(false);
-        Get<Item_Manager>().buttonSellAllCancel.SetActive(false);
+        // The item list holds its rows, "Sell all" and its confirm and cancel; the last two show only after "Sell all" is pressed.
+        Item_Manager items = Get<Item_Manager>();
+        foreach (GameObject inList in new[] { items.currentContent.gameObject, items.buttonSellAll, items.buttonSellAllConfirm, items.buttonSellAllCancel })
+        {
+            inList.transform.SetParent(items.itemEquipParent.transform, false);
+        }
+        items.buttonSellAllConfirm.SetActive(false);
+        items.buttonSellAllCancel.SetActive(false);
         // The game opens by day: the night sky and its stars wait for the first day's end.
         Get<Day_Night>().nightSky.SetActive(false);
         Get<Day_Night>().stars.SetActive(false);

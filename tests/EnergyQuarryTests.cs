@@ -194,7 +194,7 @@ public class EnergyQuarryTests
             frenzy.glowCharacter.color = new Color(1, 0.5f, 0, 0);
             typeof(Tap_Effect).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frenzy, null);
             energy.currentSave.currentTapEnergy = 250;
-            game.Run("click Energy_Controller.tapEffect", "wait 10.5");
+            game.Run("click Energy_Controller.buyTapUpgrade", "wait 1.2", "click Energy_Controller.tapEffect", "wait 10.5");
             Assert.Equal(new Color32(255, 128, 0, 255), (Color32)frenzy.glowCharacter.color);
         }
     }

@@ -103,7 +103,7 @@ public class SaveTests
             string file = Path.Combine(game.Folder, "DirtTwoData.dat");
             Game_Controller gc = Game.Get<Game_Controller>();
             gc.dirt = 123; // as if dug
-            Engine.Broadcast("OnApplicationFocus", false);
+            game.Run("focus false");
             Assert.Equal(123, Read(file).dirtAmount);
             gc.dirt = 2e7;
             Assert.Contains("Generator Built!", game.Run("click Generator_Manager.buyGenerator", "wait 1"));
@@ -178,10 +178,10 @@ public class SaveTests
             Assert.Matches("While you were away for: <color=lime>3,6[0-9][0-9] seconds</color>. Your digger mined", shown);
             Assert.Contains("seconds</color>. Your mines generated: <color=lime>", shown);
 
-            Engine.Broadcast("OnApplicationFocus", false);
+            game.Run("focus false");
             Game.Get<Quarry_Save>().currentData.lastQuitTime -= 600; // ten minutes away
-            Engine.Broadcast("OnApplicationFocus", true);
-            Assert.Contains("While you were away for: <color=lime>600 seconds</color>", game.Run("wait 1"));
+            // A second may tick between leaving and coming back.
+            Assert.Matches("While you were away for: <color=lime>60[01] seconds</color>", game.Run("focus true", "wait 1"));
             Assert.Empty(Engine.Errors);
         }
     }

@@ -53,7 +53,6 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    public class MeshRenderer : Renderer { }
 
     public class TextMesh : Component
     {
@@ -141,10 +140,8 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { Set(name, true); }
         public void SetTrigger(int id) { Set(Named(id), true); }
-        public void SetBool(string name, bool value) { Set(name, value); }
         public void SetBool(int id, bool value) { Set(Named(id), value); }
         public void SetInteger(string name, int value) { Set(name, value); }
-        public void SetInteger(int id, int value) { Set(Named(id), value); }
         public bool GetBool(string name) { return parameters.ContainsKey(name) && parameters[name] is bool && (bool)parameters[name]; }
         public bool GetBool(int id) { return GetBool(Named(id)); }
 
@@ -193,9 +190,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1;
-        public float volume = 1;
-        public bool mute;
-        public bool loop;
         /// <summary>What this source has played, in order: the stand-in's record of the sound.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
         bool playing;
@@ -223,7 +217,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1080;
         public static int height = 1920;
         public static int sleepTimeout;
     }
@@ -235,13 +228,11 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static GUISkin skin;
         public static bool Button(Rect position, string text) { return false; }
     }
 
     public static class Debug
     {
-        public static readonly List<string> logged = new List<string>();
-        public static void Log(object message) { logged.Add(message == null ? "Null" : message.ToString()); }
+        public static void Log(object message) { }
     }
 }

@@ -123,7 +123,7 @@ namespace UnityEngine.EventSystems
                 return instance;
             }
         }
-        /// <summary>The UI control last pressed; the player sets it when it clicks one.</summary>
+        /// <summary>The UI control last selected; nothing here selects one, so it stays empty.</summary>
         public GameObject currentSelectedGameObject;
         public bool IsPointerOverGameObject() { return false; }
         public bool IsPointerOverGameObject(int pointerId) { return false; }

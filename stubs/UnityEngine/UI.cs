@@ -15,15 +15,12 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public Font font;
         public TextAnchor alignment;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
     public class GraphicRaycaster : Behaviour { }
@@ -33,16 +30,26 @@ namespace UnityEngine.UI
         readonly List<Action<T>> listeners = new List<Action<T>>();
         public void AddListener(Action<T> call) { listeners.Add(call); }
         public int listenerCount { get { return listeners.Count; } }
+        /// <summary>Calls each listener; what one throws is kept, as the engine logs it, and the rest still run.</summary>
         public void Invoke(T value)
         {
-            foreach (Action<T> call in listeners.ToArray()) call(value);
+            foreach (Action<T> call in listeners.ToArray())
+            {
+                try
+                {
+                    call(value);
+                }
+                catch (Exception e)
+                {
+                    Engine.Report(e);
+                }
+            }
         }
     }
 
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public Image image;
         public bool IsInteractable() { return interactable; }
     }
 
@@ -78,12 +85,18 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public string text = "";
+        string value = "";
+        /// <summary>What the field holds; setting it shows it in the field's own Text.</summary>
+        public string text
+        {
+            get { return value; }
+            set
+            {
+                this.value = value;
+                foreach (Text shown in GetComponentsInChildren<Text>()) shown.text = value;
+            }
+        }
     }
 
-    public class Scrollbar : Selectable
-    {
-        public float value;
-        public float size = 1;
-    }
+    public class Scrollbar : Selectable { }
 }
