@@ -223,7 +223,7 @@ public static class Scene
         ground.cometAnim = comet;
         Animator gnome = Get<Gnome_Throw>().gameObject.AddComponent<Animator>();
         gnome.AddEvent("Land", 0.5f, "landed");
-        for (int i = 1; i <= 9; i++) gnome.AddEvent("Throw", 0.3f * i, "addGnomeCycle");
+        for (int i = 1; i <= 10; i++) gnome.AddEvent("Throw", 0.3f * i, "addGnomeCycle");
         gnome.AddEvent("Jump", 0.2f, "playGnomeLeave");
         gnome.AddEvent("Jump", 0.6f, "resetText");
         Get<Gnome_Throw>().gnomeAnimator = gnome;

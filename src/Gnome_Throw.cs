@@ -64,7 +64,7 @@ public class Gnome_Throw : MonoBehaviour {
         announceText.GetComponent<Announce_UI_object>().startText(0.4f);
         currentGC.UpdateProgressBar();
         currentGC.setDirtText(true);
-        if (gnomeThrowCycle>=9) {
+        if (gnomeThrowCycle>=10) {
             gnomeThrowCycle = 0;
             gnomeAnimator.SetBool(gnomeAnimHash, false);
             throwing = false;

@@ -95,7 +95,7 @@ public class EnergyQuarryTests
             Assert.Contains("announceText: +" + gc.getDirtAsStringForAnnounce(tenth), thrown);
             game.Run("wait 3");
             Assert.False(Game.Get<Gnome_Throw>().throwing);
-            Assert.Equal(9 * tenth, gc.dirt - dirt, 3);
+            Assert.Equal(10 * tenth, gc.dirt - dirt, 3);
             Assert.Equal(gc.dirt - dirt, gc.overallDirt - overall, 3);
 
             // Tap frenzy pools what the taps of its 12 s dig and then pays ten times the pool.
