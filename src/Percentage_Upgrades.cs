@@ -120,17 +120,17 @@ public class Percentage_Upgrades : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every level adds 0.2 to the modifier passed on, so 5 levels give 1.0. The overall count goes
+	/// Every level adds 0.02 to the modifier passed on, so 5 levels give 0.1. The overall count goes
 	/// to both controllers, while the quarry count goes to Mine_Controller as the dirt percentage.
 	/// This pushes all five values every time, so it is safe to call after any single change.
 	/// </summary>
 	void updateAllPercentageAmounts(){
-		currentGC.setTapPercentage(tapPercentCount* 0.2f);
-		currentGC.setDiggerPercentage(diggerPercentCount * 0.2f);
-		currentGC.setRefineryPercentage(refineryPercentCount * 0.2f);
-		currentGC.setOverallPercentage(overallPercentCount * 0.2f);
-		currentMC.setDirtPercentage(quarryPercentCount * 0.2f);
-		currentMC.setOverallPercentage(overallPercentCount *0.2f);
+		currentGC.setTapPercentage(tapPercentCount* 0.02f);
+		currentGC.setDiggerPercentage(diggerPercentCount * 0.02f);
+		currentGC.setRefineryPercentage(refineryPercentCount * 0.02f);
+		currentGC.setOverallPercentage(overallPercentCount * 0.02f);
+		currentMC.setDirtPercentage(quarryPercentCount * 0.02f);
+		currentMC.setOverallPercentage(overallPercentCount *0.02f);
 	}
 
 	/// <summary>

@@ -58,9 +58,9 @@ public class UpgradeTests
                 percent.refineryPercentCount, percent.overallPercentCount });
             Assert.Contains("tapDescText: Increase tap dirt modifier to 4%", bought);
             Assert.Contains("quarryTitleText: Quarry Efficiency\n<size=16><color=yellow>Level: 100</color></size>", bought);
-            Assert.Equal(new[] { 3f, 1.2f, 1.2f }, new[] { GC.diggerPercentage, GC.refineryPercentage, GC.overallPercentage });
-            // The dirt mine's 110 a dig with +2000% quarry and +20% overall.
-            Assert.Contains("dirtMineDPS: Build a Dirt Mine +<color=lime>2,332", bought);
+            Assert.Equal(new[] { 1.2f, 1.02f, 1.02f }, new[] { GC.diggerPercentage, GC.refineryPercentage, GC.overallPercentage });
+            // The dirt mine's 110 a dig with +200% quarry and +2% overall.
+            Assert.Contains("dirtMineDPS: Build a Dirt Mine +<color=lime>332", bought);
             Assert.Empty(Engine.Errors);
         }
     }
