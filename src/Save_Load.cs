@@ -383,6 +383,11 @@ public class Save_Load : MonoBehaviour {
 		currentSaveDirtTwo.extraBlocksPerMine = currentSaveQuarryPrestige.extraBlocksPerMine;
 		currentSaveDirtTwo.prestigeCount = currentSaveQuarryPrestige.prestigeCount;
 		currentSaveDirtTwo.lastBlocksMined = currentSaveQuarryPrestige.lastBlocksMined;
+		currentSaveDirtTwo.tapPercentage = currentSaveQuarryPrestige.tapPercentage;
+		currentSaveDirtTwo.diggerPercentage = currentSaveQuarryPrestige.diggerPercentage;
+		currentSaveDirtTwo.quarryPercentage = currentSaveQuarryPrestige.quarryPercentage;
+		currentSaveDirtTwo.refineryPercentage = currentSaveQuarryPrestige.refineryPercentage;
+		currentSaveDirtTwo.overallPercentage = currentSaveQuarryPrestige.overallPercentage;
 		currentSaveDirtTwo.maxBlocks = 132;
 
 		if (currentSaveDirtTwo.upgradeFenceCount == 16) {

@@ -130,15 +130,22 @@ public class SaveTests
             old.collectedQuarryDirt = 40;
             old.workers = 2;
             old.mines = 3;
+            old.tapPercentage = 3;
+            old.overallPercentage = 5;
             WriteRaw(Path.Combine(game.Folder, "DirtData.dat"), old);
 
-            string shown = game.StartDeclined() + game.Run("click Notification_Panel.closeNotify", "wait 2");
+            string shown = game.Start();
+            // The new save holds the percentage levels from the start, before the game saves again.
+            Save_Load.saveDataDirtIncTwo converted = Read(Path.Combine(game.Folder, "DirtTwoData.dat"));
+            Assert.Equal(new[] { 3, 5 }, new[] { converted.tapPercentage, converted.overallPercentage });
+            shown += game.Run("wait 10", "click Credits.EULAPrivacyToggleValueChanged true", "click Credits.continueFromEULAScreen", "wait 3",
+                "click Tutorial_Message.option2Clicked", "click Tutorial_Message.buttonClicked", "wait 3", "click Notification_Panel.closeNotify", "wait 2");
             Assert.Contains("Your old prestige value has been applied <color=lime>+0.1 base dirt!", shown);
             // 40 collected, workers 100 + 150, mines 100 + 100 * 1.5^3 + 100 * 1.5^6
             Assert.Contains("all quarry upgrades have been refunded <color=lime>+1,866.56 Dirt", shown);
             Assert.Equal(6866.5625, Game.Get<Game_Controller>().dirt);
             Assert.False(File.Exists(Path.Combine(game.Folder, "DirtData.dat")));
-            Save_Load.saveDataDirtIncTwo converted = Read(Path.Combine(game.Folder, "DirtTwoData.dat"));
+            converted = Read(Path.Combine(game.Folder, "DirtTwoData.dat"));
             Assert.Equal(new object[] { 5000.0, 2, "Old Co" }, new object[] { converted.dirtAmount, converted.generatorUpgradeCount, converted.nameCompany });
             Assert.Empty(Engine.Errors);
         }
