@@ -541,10 +541,12 @@ public class Auto_Save : MonoBehaviour
     }
 
     /// <summary>
-    /// Hands the skins, energy, achievement and item parts of a backup to their controllers
+    /// Hands the skins, energy, achievement and item parts of a backup to their controllers. A backup
+    /// written before the parts were joined has none, and restores its main save alone.
     /// </summary>
     private void loadParts(string skinsPath, string energyPath, string achievementsPath, string itemPath)
     {
+        if (!File.Exists(skinsPath)) return;
         currentSkinsSave = (Extras_Manager.skinsSave)loadPart(skinsPath);
         currentEnergySave = (Energy_Controller.energyTapSave)loadPart(energyPath);
         currentAchievementSave = (Achievement_Controller.achievementSave)loadPart(achievementsPath);

@@ -217,6 +217,11 @@ public class SaveTests
             Assert.False(Game.Get<Extras_Manager>().currentSave.hasDiverSkin);
             Assert.Equal(0, Game.Get<Energy_Controller>().currentSave.energyTapUpgrades);
             Assert.Equal(0, Game.Get<Achievement_Controller>().currentSave.dirtBlockAchievement);
+            // A backup from before its parts were joined restores its main save alone.
+            foreach (string part in new[] { "Skins", "Energy", "Achievements", "Item" }) File.Delete(Path.Combine(game.Folder, "AutoOne" + part + ".dat"));
+            Game.Get<Game_Controller>().dirt = 0;
+            game.Run("click Auto_Save.prepAutosave 0", "click Auto_Save.loadFromAuto", "wait 3");
+            Assert.InRange(Game.Get<Game_Controller>().dirt, 4321, 5000);
 
             string deleted = game.Run("click Auto_Save.clearBackupFile 0", "wait 1");
             Assert.Contains("announceText: Autosave 1 deleted!", deleted);
