@@ -2036,14 +2036,21 @@ public class New_UI_Contoller : MonoBehaviour
         crateGlow.enabled = false;
         endUpgradesGlow();
     }
-    /// <summary>
-    /// The achievement glow methods keep their public signatures for callers but change nothing.
-    /// </summary>
     public void startAchievementGlow()
     {
+        if (!achievementsGlow.enabled && currentScreen != activeScreen.achievements)
+        {
+            achievementsGlow.enabled = true;
+            startSettingsGlow();
+        }
     }
     public void endAchievementGlow()
     {
+        if (achievementsGlow.enabled)
+        {
+            achievementsGlow.enabled = false;
+            endSettingsGlow();
+        }
     }
     public void startContractsGlow()
     {

@@ -18,6 +18,8 @@ public class AchievementTests
         {
             Random.generator = new System.Random(9);
             game.StartDeclined();
+            New_UI_Contoller ui = Game.Get<New_UI_Contoller>();
+            ui.settingsGlow.enabled = ui.achievementsGlow.enabled = ui.contractsGlow.enabled = false; // unlit, as the scene's art has them
             string file = Path.Combine(game.Folder, "DirtAchievements.dat");
             byte[] fresh = File.ReadAllBytes(file);
             string dug = game.Run(Enumerable.Repeat("tap 0 -3", 330).ToArray());
@@ -32,6 +34,10 @@ public class AchievementTests
             Item_Manager items = Game.Get<Item_Manager>();
             Assert.Equal(1, achievements.currentSave.dirtBlockAchievement);
             Assert.Contains("achievementBannerText: Tier 1 Block Destroyer!", dug);
+            // A tier lights the achievements glow and the settings glow; opening the achievements puts both out.
+            Assert.True(ui.achievementsGlow.enabled && ui.settingsGlow.enabled);
+            game.Run("click New_UI_Contoller.moveToAchievements", "click New_UI_Contoller.endAchievementGlow");
+            Assert.False(ui.achievementsGlow.enabled || ui.settingsGlow.enabled);
             // Every crate gained counts toward the Looter, whose first tier is earned with its banner.
             Assert.Equal(Items(items), achievements.currentSave.overallCrateCount);
             Assert.Equal(1, achievements.currentSave.crateCountAchievement);
