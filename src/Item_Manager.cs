@@ -1081,6 +1081,8 @@ public class Item_Manager : MonoBehaviour
             gloveList = currentSave.glovesL;
             shovelList = currentSave.shovels;
             currentCrateCount = currentSave.crateCount;
+            crateCountText.text = "x" + currentCrateCount;
+            crateCountMain.text = "" + currentCrateCount;
 
             if (currentCrateCount <= 0)
             {

@@ -73,6 +73,7 @@ public class ItemTests
             Engine.Clear();
             string loaded = game.Start() + game.Run("wait 10");
             Assert.Contains("startText: Tap the button below to unlock your crates!", loaded);
+            Assert.Contains("crateCountText: x3", loaded);
 
             int items = Items();
             Assert.Contains("crateCountText: x2", game.Run("click Scroll_Items.moveToItemScroller", "click Scroll_Items.openButton", "click Scroll_Items.openButton"));
