@@ -95,6 +95,9 @@ public static class Scene
         }
         items.buttonSellAllConfirm.SetActive(false);
         items.buttonSellAllCancel.SetActive(false);
+        // The menu glows are unlit until the game lights them.
+        New_UI_Contoller ui = Get<New_UI_Contoller>();
+        ui.settingsGlow.enabled = ui.upgradesGlow.enabled = ui.crateGlow.enabled = ui.achievementsGlow.enabled = ui.contractsGlow.enabled = false;
         // The game opens by day: the night sky and its stars wait for the first day's end.
         Get<Day_Night>().nightSky.SetActive(false);
         Get<Day_Night>().stars.SetActive(false);

@@ -19,7 +19,6 @@ public class AchievementTests
             Random.generator = new System.Random(9);
             game.StartDeclined();
             New_UI_Contoller ui = Game.Get<New_UI_Contoller>();
-            ui.settingsGlow.enabled = ui.achievementsGlow.enabled = ui.contractsGlow.enabled = false; // unlit, as the scene's art has them
             string file = Path.Combine(game.Folder, "DirtAchievements.dat");
             byte[] fresh = File.ReadAllBytes(file);
             string dug = game.Run(Enumerable.Repeat("tap 0 -3", 330).ToArray());
