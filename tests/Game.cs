@@ -33,9 +33,12 @@ public class Game : IDisposable
     }
 
     /// <summary>From a fresh start through the EULA and a declined tutorial to the game.</summary>
-    public string StartDeclined()
+    public string StartDeclined() { return Start() + "\n" + Declined(); }
+
+    /// <summary>From the start screen through the EULA and a declined tutorial to the game.</summary>
+    public string Declined()
     {
-        return Start() + "\n" + Run("wait 10", "click Credits.EULAPrivacyToggleValueChanged true", "click Credits.continueFromEULAScreen",
+        return Run("wait 10", "click Credits.EULAPrivacyToggleValueChanged true", "click Credits.continueFromEULAScreen",
             "wait 3", "click Tutorial_Message.option2Clicked", "click Tutorial_Message.buttonClicked", "wait 3");
     }
 

@@ -138,8 +138,7 @@ public class SaveTests
             // The new save holds the percentage levels from the start, before the game saves again.
             Save_Load.saveDataDirtIncTwo converted = Read(Path.Combine(game.Folder, "DirtTwoData.dat"));
             Assert.Equal(new[] { 3, 5 }, new[] { converted.tapPercentage, converted.overallPercentage });
-            shown += game.Run("wait 10", "click Credits.EULAPrivacyToggleValueChanged true", "click Credits.continueFromEULAScreen", "wait 3",
-                "click Tutorial_Message.option2Clicked", "click Tutorial_Message.buttonClicked", "wait 3", "click Notification_Panel.closeNotify", "wait 2");
+            shown += game.Declined() + game.Run("click Notification_Panel.closeNotify", "wait 2");
             Assert.Contains("Your old prestige value has been applied <color=lime>+0.1 base dirt!", shown);
             // 40 collected, workers 100 + 150, mines 100 + 100 * 1.5^3 + 100 * 1.5^6
             Assert.Contains("all quarry upgrades have been refunded <color=lime>+1,866.56 Dirt", shown);
