@@ -307,6 +307,7 @@ public class Energy_Controller : MonoBehaviour {
         }
 
         filePath = Application.persistentDataPath + "/LorleTraDirtInc/EnergyData.dat";
+        saveFile = new FileInfo(filePath);
 
         if (!saveFile.Exists)
         {
