@@ -312,8 +312,14 @@ public class Auto_Save : MonoBehaviour
                 {
                     currentBF = new BinaryFormatter();
                     currentFS = new FileStream(autoSave1Path, FileMode.Open);
-                    currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    currentFS.Close();
+                    try
+                    {
+                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
+                    }
+                    finally
+                    {
+                        currentFS.Close();
+                    }
 
                     Debug.Log("Loading autosave 1 from new format");
 
@@ -342,8 +348,14 @@ public class Auto_Save : MonoBehaviour
                 {
                     currentBF = new BinaryFormatter();
                     currentFS = new FileStream(autoSave2Path, FileMode.Open);
-                    currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    currentFS.Close();
+                    try
+                    {
+                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
+                    }
+                    finally
+                    {
+                        currentFS.Close();
+                    }
 
                     Debug.Log("Loading autosave 2 from new format");
 
@@ -372,8 +384,14 @@ public class Auto_Save : MonoBehaviour
                 {
                     currentBF = new BinaryFormatter();
                     currentFS = new FileStream(autoSave3Path, FileMode.Open);
-                    currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    currentFS.Close();
+                    try
+                    {
+                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
+                    }
+                    finally
+                    {
+                        currentFS.Close();
+                    }
 
                     Debug.Log("Loading autosave 3 from new format");
 
@@ -402,8 +420,14 @@ public class Auto_Save : MonoBehaviour
                 {
                     currentBF = new BinaryFormatter();
                     currentFS = new FileStream(autoSave4Path, FileMode.Open);
-                    currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    currentFS.Close();
+                    try
+                    {
+                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
+                    }
+                    finally
+                    {
+                        currentFS.Close();
+                    }
 
                     Debug.Log("Loading autosave 4 from new format");
 
@@ -562,9 +586,15 @@ public class Auto_Save : MonoBehaviour
     {
         currentBF = new BinaryFormatter();
         currentFS = new FileStream(p, FileMode.Open);
-        object part = currentBF.Deserialize(currentFS);
-        currentFS.Close();
-        return part;
+        try
+        {
+            object part = currentBF.Deserialize(currentFS);
+            return part;
+        }
+        finally
+        {
+            currentFS.Close();
+        }
     }
 
     private void deleteParts(FileInfo skins, FileInfo energy, FileInfo achievements, FileInfo item)

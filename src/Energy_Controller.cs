@@ -259,9 +259,14 @@ public class Energy_Controller : MonoBehaviour {
 
             FileStream file = new FileStream(filePath, FileMode.Open);
 
-            currentSave = (energyTapSave)bf.Deserialize(file);
-
-            file.Close();
+            try
+            {
+                currentSave = (energyTapSave)bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
 
             // Saves without the tap upgrade load silently. The tap, its UI and the collect loop
             // start only once the upgrade is owned.
@@ -330,9 +335,14 @@ public class Energy_Controller : MonoBehaviour {
 
             FileStream file = new FileStream(filePath, FileMode.Open);
 
-            currentSave = (energyTapSave)bf.Deserialize(file);
-
-            file.Close();
+            try
+            {
+                currentSave = (energyTapSave)bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
 
             if (currentSave.energyTapUpgrades > 0)
             {

@@ -297,8 +297,14 @@ public class Extras_Manager : MonoBehaviour
             bf.Binder = new SkinsSaveBinder();
             FileStream file = new FileStream(filePath, FileMode.Open);
 
-            currentSave = (skinsSave)bf.Deserialize(file);
-            file.Close();
+            try
+            {
+                currentSave = (skinsSave)bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
         }
         // The character and timer depend on currentSave, so they only run after it has been set.
         setMainSkinGender();
@@ -362,8 +368,14 @@ public class Extras_Manager : MonoBehaviour
             bf.Binder = new SkinsSaveBinder();
             FileStream file = new FileStream(filePath, FileMode.Open);
 
-            currentSave = (skinsSave)bf.Deserialize(file);
-            file.Close();
+            try
+            {
+                currentSave = (skinsSave)bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
         }
         // Refreshes the visible character and the crate label from whatever save was just set up.
         setMainSkinGender();

@@ -299,8 +299,11 @@ public class Save_Load : MonoBehaviour {
 			saveFile = new FileInfo (filePath);
 			BinaryFormatter bf = new BinaryFormatter ();
 			FileStream file = new FileStream (filePath, FileMode.Open);
-			currentSaveDirtTwo = (saveDataDirtIncTwo)bf.Deserialize (file);
-			file.Close ();
+			try {
+				currentSaveDirtTwo = (saveDataDirtIncTwo)bf.Deserialize (file);
+			} finally {
+				file.Close ();
+			}
 
 			Debug.Log ("Loading save data dirt 2 from new format");
 		}
