@@ -656,15 +656,11 @@ public class Auto_Save : MonoBehaviour
             oClientData = Marshal.PtrToStructure(oHandle.AddrOfPinnedObject(), typeof(Save_Load.saveDataDirtIncTwo));
             oHandle.Free();
 
-            //CLOSE THE STREAM WHEN THE CURRENT POSTION IS GREATER THAN OR EQUAL TO THE LENGTH OF THE STREAM
-            if (objRStream.Position >= objRStream.Length)
-            {
-                objRStream.Close();
-            }
-
             return oClientData;
         }
         catch (Exception ex) { throw ex; }
+        //CLOSE THE STREAM, ALSO WHEN THE FILE IS LONGER THAN THE STRUCTURE
+        finally { objRStream.Close(); }
     }
     #endregion
 }

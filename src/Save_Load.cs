@@ -963,15 +963,15 @@ public class Save_Load : MonoBehaviour {
 			GCHandle gch = GCHandle.Alloc(buffer, GCHandleType.Pinned);
 			_message = Marshal.PtrToStructure(gch.AddrOfPinnedObject(), typeof(saveDataQuarryPrestige));
 			gch.Free();
-			if (streamToRead.Position >= streamToRead.Length)
-			{
-				streamToRead.Close();
-			}
 			return _message;
 		}
 		catch (Exception ex)
 		{
 			throw ex;
+		}
+		finally
+		{
+			streamToRead.Close();
 		}
 	}
 
@@ -986,15 +986,15 @@ public class Save_Load : MonoBehaviour {
 			GCHandle gch = GCHandle.Alloc(buffer, GCHandleType.Pinned);
 			_message = Marshal.PtrToStructure(gch.AddrOfPinnedObject(), typeof(saveDataDirtIncTwo));
 			gch.Free();
-			if (streamToRead.Position >= streamToRead.Length)
-			{
-				streamToRead.Close();
-			}
 			return _message;
 		}
 		catch (Exception ex)
 		{
 			throw ex;
+		}
+		finally
+		{
+			streamToRead.Close();
 		}
 	}
 }
