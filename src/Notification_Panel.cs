@@ -72,7 +72,11 @@ public class Notification_Panel : MonoBehaviour {
 	}
 
 	public void closeNotify () {
-		StartCoroutine (doCloseNotify ());
+		// Only a notice on show closes: the faded background goes at the start of its close, so a
+		// second press during the close wait, or a press with none on show, takes no notice away.
+		if (notifying && fadedBlack.activeSelf) {
+			StartCoroutine (doCloseNotify ());
+		}
 	}
 
 	IEnumerator doCloseNotify () {

@@ -36,6 +36,15 @@ public class NoticeTests
             Assert.True(plus.activeSelf);
             game.Run("wait 1.5");
             Assert.False(plus.activeSelf);
+
+            // A double press of the close takes only the notice on show; a press with none on show does nothing.
+            notices.addTextToQueue("Third notice", 0);
+            notices.addTextToQueue("Fourth notice", 0);
+            game.Run("wait 1");
+            Assert.Contains("currentNT: Fourth notice", game.Run("click Notification_Panel.closeNotify", "click Notification_Panel.closeNotify", "wait 1.5"));
+            Assert.Equal("Fourth notice", Assert.Single(notices.notificationQueue).notifyText);
+            game.Run("click Notification_Panel.closeNotify", "click Notification_Panel.closeNotify", "wait 1.5", "click Notification_Panel.closeNotify", "wait 1.5");
+            Assert.Empty(notices.notificationQueue);
             Assert.Empty(Engine.Errors);
         }
     }
