@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Settings screen: frame counter toggle, max-block limit and company name, each confirmed through
@@ -38,9 +39,10 @@ public class Settings_Manager : MonoBehaviour {
 
 	public void textChanged () {
 		int m_i;
-		m_i = int.Parse (currentIFT.text);
-		// Zero and negatives are refused: the field reverts to the last accepted value and the
-		// limit is not passed on.
+		// Reads the grouping that setBlocks writes ("12,000"); text that is no number reads as 0.
+		int.TryParse (currentIFT.text, NumberStyles.Integer | NumberStyles.AllowThousands, null, out m_i);
+		// Zero, negatives and text that is no number are refused: the field reverts to the last
+		// accepted value and the limit is not passed on.
 		if (m_i < 1) {
 			currentIPF.text = previousMb.ToString ("n0");
 			currentAP.addAnnouncement ("Value less than 1!");

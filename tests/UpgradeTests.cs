@@ -206,6 +206,11 @@ public class UpgradeTests
             Assert.Contains("announceText: Value less than 1!", blocks);
             Assert.Contains("announceText: Max blocks set at 40!", blocks);
             Assert.Equal(40, GC.maxBlocks);
+            // The field shows a set limit grouped, as setBlocks writes it; text that is no number puts that back.
+            string grouped = game.Run("click Settings_Manager.textChanged 12,000", "wait 1.3", "click Settings_Manager.textChanged abc", "wait 1.3");
+            Assert.Contains("announceText: Max blocks set at 12,000!", grouped);
+            Assert.Equal("12,000", Game.Get<Settings_Manager>().currentIPF.text);
+            Assert.Equal(12000, GC.maxBlocks);
 
             // The sign shows the name only once the name is bought; the test buys it itself.
             Game.Get<Extras_Manager>().unlockCompanyName();
