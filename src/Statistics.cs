@@ -62,10 +62,13 @@ public class Statistics : MonoBehaviour {
 
 
 	/// <summary>
-	/// The prefixes are read from the labels when the panel is enabled; set*Text calls must come
-	/// after this.
+	/// The prefixes are read from the labels the first time the panel is enabled, before any value
+	/// is appended to them; set*Text calls must come after this.
 	/// </summary>
 	void OnEnable () {
+		if (blocks_Per_Tap_Text != null) {
+			return;
+		}
 		blocks_Per_Tap_Text = blocks_Per_Tap.text;
 		dirt_Per_Block_Text = dirt_Per_Block.text;
 		special_Block_Percentage_Text = special_Block_Percentage.text;

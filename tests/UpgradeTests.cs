@@ -188,6 +188,11 @@ public class UpgradeTests
             {
                 Assert.Contains(shown + "\n", stats + "\n");
             }
+            // The panel closed and enabled again keeps its captions, and the values follow the game.
+            GameObject panel = Game.Get<Statistics>().gameObject;
+            panel.SetActive(false);
+            panel.SetActive(true);
+            Assert.Contains("Blocks Mined: 3\n", game.Run("tap 0 -3", "tap 0 -3", "click New_UI_Contoller.openGroup 11") + "\n");
             Assert.Empty(Engine.Errors);
         }
     }
