@@ -235,12 +235,13 @@ public class Upgrades : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// The foreman single-step method does nothing at level 99. Once the cap is reached, the
-	/// remaining iterations still pass the price check but add no levels.
+	/// Level 99 is the foreman cap: a batch stops there as it stops when the dirt runs out and
+	/// counts only the levels bought; one begun at the cap buys and announces nothing, as a single
+	/// press there.
 	/// </summary>
 	public void upgradeForemanTen(){
 		for (int i = 0; i < 10; i++) {
-			if (GC.dirt >= tempForemanCost) {
+			if (GC.dirt >= tempForemanCost && upgradeForemanCount < 99) {
 				UpgradeForemanNoAnnounce ();
 				if (i == 9) {
 					announce ("Upgraded " + (i + 1) + "!", false,false);
@@ -252,7 +253,7 @@ public class Upgrades : MonoBehaviour {
 				if (i > 0) {
 					soundManager.playUpgradeSuccess ();
 					announce ("Upgraded " + (i) + "!", false,false);
-				} else {
+				} else if (upgradeForemanCount < 99) {
 					soundManager.playUpgradeFail ();
 					announce ("Not enough dirt!", false,false);
 				}
@@ -262,7 +263,7 @@ public class Upgrades : MonoBehaviour {
 	}
 	public void upgradeForemanHundred(){
 		for (int i = 0; i < 100; i++) {
-			if (GC.dirt >= tempForemanCost) {
+			if (GC.dirt >= tempForemanCost && upgradeForemanCount < 99) {
 				UpgradeForemanNoAnnounce ();
 				if (i == 99) {
 					announce ("Upgraded " + (i + 1) + "!", false,false);
@@ -274,7 +275,7 @@ public class Upgrades : MonoBehaviour {
 				if (i > 0) {
 					soundManager.playUpgradeSuccess ();
 					announce ("Upgraded " + (i) + "!", false,false);
-				} else {
+				} else if (upgradeForemanCount < 99) {
 					soundManager.playUpgradeFail ();
 					announce ("Not enough dirt!", false,false);
 				}
@@ -732,6 +733,9 @@ public class Upgrades : MonoBehaviour {
 			}
 			foremanDescMesh.text = "+1% more special blocks";
 			foremanLevelMesh.text = "Upgrade Foreman<size=16><color=yellow>" + "\nLevel: " +  upgradeForemanCount + "</color></size>" + "\nCost: " + getDirtValueToString(tempForemanCost);
+			if(upgradeForemanCount == 99){
+				setForemanVars();
+			}
 
 			currentAC.checkUpgradeCount(false);
 			currentCC.checkContracts(Contract_Controller.contractType.buy_Main_Upgrades,1);
@@ -952,6 +956,9 @@ public class Upgrades : MonoBehaviour {
 				announce("Need more dirt!",true,sound);
 			}
 			foremanLevelMesh.text = "Upgrade Foreman<size=16><color=yellow>" + "\nLevel: " +  upgradeForemanCount + "</color></size>" + "\nCost: " + getDirtValueToString(tempForemanCost);
+			if(upgradeForemanCount == 99){
+				setForemanVars();
+			}
 		}else{
 			foremanLevelMesh.text = "Upgrade Foreman<size=16><color=yellow>" + "\nLevel: " +  upgradeForemanCount + "</color></size>" + "\nMax Upgrades";
 		}
