@@ -881,8 +881,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 		} else if(dirtOverall >= 1e69){
 			dirtValue = ((dirtOverall/1e69)).ToString("n2") + "mv";
 		} else if(dirtOverall >= 1e63){
-			// This band alone uses "n0", so it shows no decimals.
-			dirtValue = ((dirtOverall/1e63)).ToString("n0") + "v";
+			dirtValue = ((dirtOverall/1e63)).ToString("n2") + "v";
 		} else if(dirtOverall >= 1e60){
 			dirtValue = ((dirtOverall/1e60)).ToString("F2") + "nd";
 		} else if(dirtOverall >= 1e57){

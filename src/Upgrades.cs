@@ -1037,8 +1037,7 @@ public class Upgrades : MonoBehaviour {
 		}else if(dirtOverall >= 1e69){
 			dirtValueString = (dirtOverall/1e69).ToString("n2") + "mv";		
 		}else if(dirtOverall >= 1e63){
-			// This band prints with no decimals, while the bands around it print two.
-			dirtValueString = (dirtOverall/1e63).ToString("n0") + "v";		
+			dirtValueString = (dirtOverall/1e63).ToString("n2") + "v";		
 		}else if(dirtOverall >= 1e60){
 			dirtValueString = (dirtOverall/1e60).ToString("F2") + "nd";	
 		}else if(dirtOverall >= 1e57){
