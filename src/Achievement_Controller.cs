@@ -339,8 +339,14 @@ public class Achievement_Controller : MonoBehaviour
         // FileMode.Open throws if the file is missing, so this assumes the existence check in
         // beginAchievements already passed.
         currentFS = new FileStream(filePath, FileMode.Open);
-        currentSave = (achievementSave)currentBF.Deserialize(currentFS);
-        currentFS.Close();
+        try
+        {
+            currentSave = (achievementSave)currentBF.Deserialize(currentFS);
+        }
+        finally
+        {
+            currentFS.Close();
+        }
 
         // Re-evaluates every achievement against current totals with firstCheck true. Tiers
         // reached since the last save are still awarded, with crates and glow, but no banner is

@@ -1174,7 +1174,7 @@ public class Item_Manager : MonoBehaviour
                     if (equippedHelmet.type == Scroll_Items.itemTypes.none)
                     {
                         helmetButton.setButtonEmpty("Tap to equip a helmet");
-                        characterHat.enabled = false;
+                        characterHatFemale.enabled = false;
                         mainFemaleBase.sprite = femaleNoHat;
 
                         // The female base picks a sprite with or without a hat, so the base

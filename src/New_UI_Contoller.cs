@@ -715,7 +715,7 @@ public class New_UI_Contoller : MonoBehaviour
         settingsButtonsGroup.interactable = true;
         settingsButtonsGroup.blocksRaycasts = true;
 
-        currentMenu = activeMenu.upgradesTab;
+        currentMenu = activeMenu.settingsTab;
     }
     public void hideAllMainScreen()
     {

@@ -166,9 +166,7 @@ public class Sound : MonoBehaviour {
 	/// Stops everything on this source, including any one-shot still playing.
 	/// </summary>
 	public void stopCurrent () {
-		if (PlayerPrefs.GetInt ("Mute") == 1) {
-			currentAS.Stop ();
-		}
+		currentAS.Stop ();
 	}
 
 	public void playLaserStart () {

@@ -509,7 +509,7 @@ public class Upgrades : MonoBehaviour {
 			if(extraDirt > 1){
 				tapDescMesh.text = "+" + getDirtValueToString(extraDirt) + " blocks per tap";
 			}else{
-				tapDescMesh.text = "+" + getDirtValueToString(extraDirt) + " blocks per tap";
+				tapDescMesh.text = "+" + getDirtValueToString(extraDirt) + " block per tap";
 			}
 		}else{
 			tapDescMesh.text = "+" + getDirtValueToString(extraDirt) + " block per tap";
