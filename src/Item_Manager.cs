@@ -1067,8 +1067,14 @@ public class Item_Manager : MonoBehaviour
             currentFS = new FileStream(filePath, FileMode.OpenOrCreate);
             // Restores the equipped items and lists as stored. The lists are the deserialized
             // objects themselves, not copies.
-            currentSave = (equipmentSaveFile)currentBF.Deserialize(currentFS);
-            currentFS.Close();
+            try
+            {
+                currentSave = (equipmentSaveFile)currentBF.Deserialize(currentFS);
+            }
+            finally
+            {
+                currentFS.Close();
+            }
 
             equippedHelmet = currentSave.helmet;
             equippedJacket = currentSave.jacket;

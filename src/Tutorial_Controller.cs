@@ -439,8 +439,14 @@ public class Tutorial_Controller : MonoBehaviour
 
         BinaryFormatter bf = new BinaryFormatter();
         FileStream file = new FileStream(filePath, FileMode.Open);
-        currentSave = (tutorialSave)bf.Deserialize(file);
-        file.Close();
+        try
+        {
+            currentSave = (tutorialSave)bf.Deserialize(file);
+        }
+        finally
+        {
+            file.Close();
+        }
 
         currentC.beginCreditsAterTutorialLoad();
     }
