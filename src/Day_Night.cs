@@ -401,8 +401,7 @@ public class Day_Night : MonoBehaviour {
             doEndCycle();
             dayEarthSrptie.gameObject.SetActive(false);
             nightEarthSprite.gameObject.SetActive(true);
-            // The contract check runs at the end of both day and night, so one full cycle reports
-            // 2 to the contracts.
+            // Only the day end reports to the contracts, so one full day and night counts once.
             currentCC.checkContracts(Contract_Controller.contractType.play_Day_Cycles, 1);
         }
     }
@@ -421,7 +420,6 @@ public class Day_Night : MonoBehaviour {
             i = 0;
             dayEarthSrptie.gameObject.SetActive(true);
             nightEarthSprite.gameObject.SetActive(false);
-            currentCC.checkContracts(Contract_Controller.contractType.play_Day_Cycles, 1);
         }
     }
 
@@ -448,7 +446,6 @@ public class Day_Night : MonoBehaviour {
             i = 0;
             dayUnderwaterSprite.gameObject.SetActive(true);
             nightUnderwaterSprite.gameObject.SetActive(false);
-            currentCC.checkContracts(Contract_Controller.contractType.play_Day_Cycles, 1);
         }
     }
 
@@ -575,8 +572,6 @@ public class Day_Night : MonoBehaviour {
                 dirtSky.gameObject.SetActive(true);
                 transitionOtherObjectsStart();
             }
-
-            currentCC.checkContracts(Contract_Controller.contractType.play_Day_Cycles, 1);
         }
     }
 
@@ -629,8 +624,6 @@ public class Day_Night : MonoBehaviour {
                 skySprite.gameObject.SetActive(true);
                 transitionOtherObjectsStart();
             }
-
-            currentCC.checkContracts(Contract_Controller.contractType.play_Day_Cycles, 1);
         }
     }
 
@@ -668,7 +661,6 @@ public class Day_Night : MonoBehaviour {
         {
             day = true;
             i = 0;
-            currentCC.checkContracts(Contract_Controller.contractType.play_Day_Cycles, 1);
         }
     }
 

@@ -259,6 +259,13 @@ public class DiggingTests
             Assert.False(dayNight.nightSky.activeSelf);
             Assert.True(dayNight.sun.activeSelf);
             Assert.Equal(1, Game.Get<Game_Controller>().dayCycles);
+
+            // A day and night contract counts the full day and night once.
+            Contract_Controller contracts = Game.Get<Contract_Controller>();
+            contracts.contract1 = new Contract_Controller.contract { maxProgress = 10, reward = 2, cT = Contract_Controller.contractType.play_Day_Cycles };
+            game.Run("wait 125");
+            Assert.Equal(2, Game.Get<Game_Controller>().dayCycles);
+            Assert.Equal(1, contracts.contract1.progress);
         }
     }
 
