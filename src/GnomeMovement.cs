@@ -53,10 +53,9 @@ public class GnomeMovement : MonoBehaviour
                 int roll = Random.Range(0, 100);
                 if(Random.Range(0, 100) <= GCPercent.getForeman())
                 {
-                    // roll >= 39 catches every value the earlier check missed, so the lower
-                    // branches are never reached. A foreman hit gives coal 61% of the time and
-                    // dirt otherwise.
-                    if (roll < 39)
+                    // The checks run down from the top of 0..99: dirt 39%, coal 22%, copper 20%,
+                    // silver 13%, gold 4% and diamond 2%.
+                    if (roll >= 61)
                     {
                         roll = 0; //dirt
                         tmpDirt += currentGC.getGnomeDirt(roll);
@@ -106,7 +105,7 @@ public class GnomeMovement : MonoBehaviour
                 int roll = Random.Range(0, 100);
                 if (Random.Range(0, 100) <= GCPercent.getForeman())
                 {
-                    if (roll < 39)
+                    if (roll >= 61)
                     {
                         roll = 0; //dirt
                         tmpDirt += currentGC.getGnomeDirt(roll);

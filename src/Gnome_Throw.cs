@@ -83,8 +83,8 @@ public class Gnome_Throw : MonoBehaviour {
     /// <summary>
     /// Rolls 100 times per gnome block and returns ten times the sum. For example, 3 blocks that
     /// each give 5 per roll come to 3 * 100 * 5 * 10 = 15000. A roll counts as foreman-affected
-    /// when a 0 to 99 draw is at or below foremanPercentage. As the branches stand, such a roll
-    /// maps only to rarity 0 (draw under 39) or rarity 1.
+    /// when a 0 to 99 draw is at or below foremanPercentage. Such a roll maps to rarity 0 (draw of
+    /// 61 or more), 1, 2, 3, 4 or 6, each lower band going to a rarer block.
     /// </summary>
     public double getHugeDirt()
     {
@@ -96,7 +96,7 @@ public class Gnome_Throw : MonoBehaviour {
                 int rarityRand = Random.Range(0, 100);
                 if (Random.Range(0, 100) <= currentGC.currentGenerator.foremanPercentage)
                 {
-                    if (rarityRand < 39)
+                    if (rarityRand >= 61)
                     {
                         rarityRand = 0;
                         toReturn+=currentGC.getGnomeDirt(rarityRand);

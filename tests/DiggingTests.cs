@@ -139,6 +139,18 @@ public class DiggingTests
             Assert.True(Game.Get<Gnome_Announce>().currentText.enabled);
             game.Run("wait 2");
             Assert.False(gnome.gameObject.activeSelf);
+
+            // With every roll a foreman hit, the rarer ores come too: a trip pays more than coal's 2 a block.
+            Game.Get<Ground_Generator_Optimised>().foremanPercentage = 99;
+            foreach (double blocks in new[] { 1000.0, 5000.0 })
+            {
+                gc.gnomeBlocks = blocks;
+                gc.currentGround[gc.currentGroundProgress].setType(5);
+                game.Run("tap 0 -3", "tap 0 -3", "tap 0 -3", "wait 1.6");
+                before = gc.dirt;
+                game.Run("wait 2");
+                Assert.True(gc.dirt - before > 3 * blocks);
+            }
             Assert.Empty(Engine.Errors);
         }
     }

@@ -198,4 +198,23 @@ public class EnergyQuarryTests
             Assert.Equal(new Color32(255, 128, 0, 255), (Color32)frenzy.glowCharacter.color);
         }
     }
+
+    [Fact]
+    public void ThePowerGnomesForemanHitsReachTheRarerOres()
+    {
+        using (Game game = new Game())
+        {
+            Energy_Controller energy = TapBought(game);
+            Game_Controller gc = Game.Get<Game_Controller>();
+            game.Run("click Energy_Controller.buyGnomeUpgrade", "wait 1.2");
+            // Every roll a foreman hit: coal alone would pay 2 a roll, ten times 100 rolls a gnome block.
+            gc.currentGenerator.foremanPercentage = 99;
+            energy.currentSave.currentTapEnergy = 700;
+            double dirt = gc.dirt;
+            game.Run("click Energy_Controller.powerGnome", "wait 4");
+            Assert.False(Game.Get<Gnome_Throw>().throwing);
+            Assert.True(gc.dirt - dirt > 3 * 10 * 100 * gc.gnomeBlocks);
+            Assert.Empty(Engine.Errors);
+        }
+    }
 }
