@@ -2339,6 +2339,16 @@ public class Game_Controller : MonoBehaviour {
                         }
                         energyBlockCount += 1;
                     }
+                    // When every roll fails, the block falls back to coal, as on the ground.
+                    if (!energyBlock)
+                    {
+                        tempBlockValue = (dirtModifierPlusBase * 2);
+                        if (specialBoostActive)
+                        {
+                            tempBlockValueMultiplier = tempBlockValue * 0.5;
+                            tempBlockValue += tempBlockValueMultiplier;
+                        }
+                    }
                     energyBlock = false;
                 }
                 else
@@ -2433,6 +2443,16 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                         energyBlockCount += 1;
+                    }
+                    // When every roll fails, the block falls back to coal, as on the ground.
+                    if (!energyBlock)
+                    {
+                        tempBlockValue = (dirtModifierPlusBase * 2);
+                        if (specialBoostActive)
+                        {
+                            tempBlockValueMultiplier = tempBlockValue * 0.5;
+                            tempBlockValue += tempBlockValueMultiplier;
+                        }
                     }
                     energyBlock = false;
                 }
