@@ -55,7 +55,7 @@ public class Dimension_Transition : MonoBehaviour {
 
 	public void endDimension()
 	{
-		newspaperAnimator.SetInteger ("Position", 1);
+		newspaperAnimator.SetInteger ("Position", 0);
 		dimensionText.text = string.Empty;
 		dimensionCanvas.SetActive (false);
 		mainCanvas.enabled = true;
