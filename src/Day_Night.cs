@@ -262,8 +262,9 @@ public class Day_Night : MonoBehaviour {
             grass.GetChild(j).GetComponent<SpriteRenderer>().sprite = dirtGrass;
         }
         
-        dirtSky.gameObject.SetActive(true);
-        dirtNightSky.SetActive(true);
+        dirtSky.gameObject.SetActive(day);
+        dirtNightSky.SetActive(!day);
+        stars.SetActive(!day);
         if (day == true)
         {
             dirtDayMove.SetActive(true);
