@@ -43,13 +43,13 @@ public class Boost_Controller : MonoBehaviour {
         StartCoroutine(boostTimer());
     }
     /// <summary>
-    /// Counts down maxTime seconds and spawns a boost at the end. The text is rewritten only when
-    /// the whole-second value changes.
+    /// Counts down maxTime seconds and spawns a boost at the end. The text is written on the first
+    /// frame and then rewritten only when the whole-second value changes.
     /// </summary>
     private IEnumerator boostTimer()
     {
         float i = 0;
-        int prevI = maxTime;
+        int prevI = -1;
         if (!timeTillNext.enabled)
         {
             timeTillNext.enabled = true;
