@@ -29,9 +29,12 @@ public class Dirt_Drop : MonoBehaviour {
 
     public void doDrop()
     {
+        // A drop still falling is stopped and set back to the top, so only one fall runs.
         if (isActive == true)
         {
             isActive = false;
+            StopAllCoroutines();
+            transform.position = new Vector3(0, 5);
         }
         StartCoroutine(drop());
     }
