@@ -1368,7 +1368,7 @@ public class Game_Controller : MonoBehaviour {
         }
         else if (dirtOverall >= 1e+63)
         {
-            dirtAnnounceString = (dirtOverall / 1e+63).ToString("n0") + "v";
+            dirtAnnounceString = (dirtOverall / 1e+63).ToString("n2") + "v";
         }
         else if (dirtOverall >= 1e+60)
         {

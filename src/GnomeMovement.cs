@@ -299,7 +299,7 @@ public class GnomeMovement : MonoBehaviour
         }
         else if (dirtOverall >= 1e+63)
         {
-            formattedDirt = ((dirtOverall / 1e+63).ToString("n0") + "v");
+            formattedDirt = ((dirtOverall / 1e+63).ToString("n2") + "v");
 
         }
         else if (dirtOverall >= 1e+60)

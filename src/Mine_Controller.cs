@@ -477,7 +477,7 @@ public class Mine_Controller : MonoBehaviour {
 		} else if (dirtOverall >= 1E+69) {
 			dirtMineStr = (dirtOverall / 1E+69).ToString("n2") + "mv";
 		} else if (dirtOverall >= 1E+63) {
-			dirtMineStr = (dirtOverall / 1E+63).ToString("n0") + "v";
+			dirtMineStr = (dirtOverall / 1E+63).ToString("n2") + "v";
 		} else if (dirtOverall >= 1E+60) {
 			dirtMineStr = (dirtOverall / 1E+60).ToString("F2") + "nd";
 		} else if (dirtOverall >= 1E+57) {
