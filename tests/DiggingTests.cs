@@ -140,7 +140,7 @@ public class DiggingTests
             game.Run("wait 2");
             Assert.False(gnome.gameObject.activeSelf);
 
-            // With every roll a foreman hit, the rarer ores come too: a trip pays more than coal's 2 a block.
+            // With every roll a foreman hit, the rarer ores come too: over 3 a block, where dirt and coal alone pay at most 2.
             Game.Get<Ground_Generator_Optimised>().foremanPercentage = 99;
             foreach (double blocks in new[] { 1000.0, 5000.0 })
             {

@@ -207,7 +207,7 @@ public class EnergyQuarryTests
             Energy_Controller energy = TapBought(game);
             Game_Controller gc = Game.Get<Game_Controller>();
             game.Run("click Energy_Controller.buyGnomeUpgrade", "wait 1.2");
-            // Every roll a foreman hit: coal alone would pay 2 a roll, ten times 100 rolls a gnome block.
+            // Every roll a foreman hit pays over 3 with the rarer ores, where dirt and coal alone pay at most 2; ten times 100 rolls a gnome block.
             gc.currentGenerator.foremanPercentage = 99;
             energy.currentSave.currentTapEnergy = 700;
             double dirt = gc.dirt;
