@@ -230,7 +230,7 @@ public class Statistics : MonoBehaviour {
 		} else if (dirtOverall >= 1E+69) {		
 			meow = (dirtOverall / 1E+69).ToString ("n2") + "mv";
 		} else if (dirtOverall >= 1E+63) {		
-			meow = (dirtOverall / 1E+63).ToString ("n0") + "v";
+			meow = (dirtOverall / 1E+63).ToString ("n2") + "v";
 		} else if (dirtOverall >= 1E+60) {		
 			meow = (dirtOverall / 1E+60).ToString ("F2") + "nd";
 		} else if (dirtOverall >= 1E+57) {		
