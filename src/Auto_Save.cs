@@ -310,16 +310,7 @@ public class Auto_Save : MonoBehaviour
                 }
                 else
                 {
-                    currentBF = new BinaryFormatter();
-                    currentFS = new FileStream(autoSave1Path, FileMode.Open);
-                    try
-                    {
-                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    }
-                    finally
-                    {
-                        currentFS.Close();
-                    }
+                    currentSave = (Save_Load.saveDataDirtIncTwo)loadPart(autoSave1Path);
 
                     Debug.Log("Loading autosave 1 from new format");
 
@@ -346,16 +337,7 @@ public class Auto_Save : MonoBehaviour
                 }
                 else
                 {
-                    currentBF = new BinaryFormatter();
-                    currentFS = new FileStream(autoSave2Path, FileMode.Open);
-                    try
-                    {
-                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    }
-                    finally
-                    {
-                        currentFS.Close();
-                    }
+                    currentSave = (Save_Load.saveDataDirtIncTwo)loadPart(autoSave2Path);
 
                     Debug.Log("Loading autosave 2 from new format");
 
@@ -382,16 +364,7 @@ public class Auto_Save : MonoBehaviour
                 }
                 else
                 {
-                    currentBF = new BinaryFormatter();
-                    currentFS = new FileStream(autoSave3Path, FileMode.Open);
-                    try
-                    {
-                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    }
-                    finally
-                    {
-                        currentFS.Close();
-                    }
+                    currentSave = (Save_Load.saveDataDirtIncTwo)loadPart(autoSave3Path);
 
                     Debug.Log("Loading autosave 3 from new format");
 
@@ -418,16 +391,7 @@ public class Auto_Save : MonoBehaviour
                 }
                 else
                 {
-                    currentBF = new BinaryFormatter();
-                    currentFS = new FileStream(autoSave4Path, FileMode.Open);
-                    try
-                    {
-                        currentSave = (Save_Load.saveDataDirtIncTwo)currentBF.Deserialize(currentFS);
-                    }
-                    finally
-                    {
-                        currentFS.Close();
-                    }
+                    currentSave = (Save_Load.saveDataDirtIncTwo)loadPart(autoSave4Path);
 
                     Debug.Log("Loading autosave 4 from new format");
 
