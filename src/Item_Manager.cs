@@ -717,9 +717,13 @@ public class Item_Manager : MonoBehaviour
                 break;
             case Scroll_Items.itemRarities.red1:
                 crateAnimText.color = new Color32(255, 57, 53, 255);
+                // Red rarities put the prefix after the item name, as the item lists do.
+                crateAnimText.text = _text.Replace(getPrefix(_rarity), string.Empty) + getPrefix(_rarity);
                 break;
             case Scroll_Items.itemRarities.red2:
                 crateAnimText.color = new Color32(255, 57, 53, 255);
+                // Red rarities put the prefix after the item name, as the item lists do.
+                crateAnimText.text = _text.Replace(getPrefix(_rarity), string.Empty) + getPrefix(_rarity);
                 break;
             default:
                 break;
