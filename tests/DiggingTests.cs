@@ -249,6 +249,7 @@ public class DiggingTests
             Assert.Equal(2f, gc.landDirtModifier);
             Assert.Same(block.baseDirtBlock, block.GetComponent<SpriteRenderer>().sprite);
             Assert.False(Game.Get<Transition_Controller>().doingTransisition);
+            Assert.Equal(0, Game.Get<Dimension_Transition>().newspaperAnimator.GetInteger("Position"));
             Assert.Empty(Engine.Errors);
         }
     }

@@ -142,6 +142,7 @@ namespace UnityEngine
         public void SetTrigger(int id) { Set(Named(id), true); }
         public void SetBool(int id, bool value) { Set(Named(id), value); }
         public void SetInteger(string name, int value) { Set(name, value); }
+        public int GetInteger(string name) { return parameters.ContainsKey(name) && parameters[name] is int ? (int)parameters[name] : 0; }
         public bool GetBool(string name) { return parameters.ContainsKey(name) && parameters[name] is bool && (bool)parameters[name]; }
         public bool GetBool(int id) { return GetBool(Named(id)); }
 
