@@ -1487,7 +1487,7 @@ public class Game_Controller : MonoBehaviour {
             autoDigOvertime += Time.deltaTime;
             if (!diggerBoost)
             {
-                if (autoDigOvertime >= ((float)autoDigTime - ((float)autoDigTime * ((float)increaseAutoDiggerSpeed / 100f))))
+                if (autoDigOvertime >= (autoDigTime - (autoDigTime * (increaseAutoDiggerSpeed / 100f))))
                 {
                     doCharacterAnim();
                     // Up to maxBlocks blocks are valued from the real ground and hidden one by
