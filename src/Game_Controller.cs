@@ -3054,7 +3054,7 @@ public class Game_Controller : MonoBehaviour {
 
         if (tExtraDirt > 1000)
         {
-            tapTempOverNineteyCalc = (tapTempOverNineteyCalc / (float)clickAmountLoop) * tExtraDirt;
+            tapTempOverNineteyCalc = (tapTempOverNineteyCalc / clickAmountLoop) * tExtraDirt;
         }
 
         return tapTempOverNineteyCalc;
