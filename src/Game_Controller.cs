@@ -2878,10 +2878,10 @@ public class Game_Controller : MonoBehaviour {
         int clickAmountLoop = (clickModifier - maxBlocks);
         float foremanChance = currentGenerator.getForeman();
         int energyBlockCount = 0;
-        int tExtraDirt = 0;
+        int tapExcessBlocks = 0;
         if (clickAmountLoop > 1000)
         {
-            tExtraDirt = clickAmountLoop;
+            tapExcessBlocks = clickAmountLoop;
             clickAmountLoop = 1000;
         }
 
@@ -3052,9 +3052,9 @@ public class Game_Controller : MonoBehaviour {
 
         currentEC.addEnergyToTap(energyFromBlock * energyBlockCount, true);
 
-        if (tExtraDirt > 1000)
+        if (tapExcessBlocks > 1000)
         {
-            tapTempOverNineteyCalc = (tapTempOverNineteyCalc / clickAmountLoop) * tExtraDirt;
+            tapTempOverNineteyCalc = (tapTempOverNineteyCalc / clickAmountLoop) * tapExcessBlocks;
         }
 
         return tapTempOverNineteyCalc;
