@@ -2261,10 +2261,9 @@ public class Game_Controller : MonoBehaviour {
     /// </summary>
     public double getBlockValue(long amount)
     {
-        // Despite its name, this flag marks that one ore roll has already been taken for the
-        // current block. It is cleared at the end of each block. Gnome rolls are not part of this
-        // sequence.
-        bool energyBlock = false;
+        // Marks that one ore roll has already been taken for the current block. It is cleared at
+        // the end of each block. Gnome rolls are not part of this sequence.
+        bool oreRolled = false;
         tempBlockValue = 0;
         tempBlockValueMultiplier = 0;
         tempBlockValueOverall = 0;
@@ -2278,9 +2277,9 @@ public class Game_Controller : MonoBehaviour {
             {
                 if (UnityEngine.Random.Range(0, 100) <= currentGenerator.foremanPercentage)
                 {
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - coalPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - coalPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 2);
                         if (specialBoostActive)
                         {
@@ -2288,9 +2287,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - copperPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - copperPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 4);
                         if (specialBoostActive)
                         {
@@ -2298,9 +2297,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - silverPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - silverPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 6);
                         if (specialBoostActive)
                         {
@@ -2308,9 +2307,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - goldPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - goldPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 11);
                         if (specialBoostActive)
                         {
@@ -2318,9 +2317,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - (diamondPercentage + currentGenerator.gnomeDiamondPercentage)) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - (diamondPercentage + currentGenerator.gnomeDiamondPercentage)) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 101);
                         if (specialBoostActive)
                         {
@@ -2328,9 +2327,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (currentRLM.energyBlock == 1 && UnityEngine.Random.Range(0, 100) >= (99.0f - currentGenerator.energyPercentage) && !energyBlock)
+                    if (currentRLM.energyBlock == 1 && UnityEngine.Random.Range(0, 100) >= (99.0f - currentGenerator.energyPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 51);
                         if (specialBoostActive)
                         {
@@ -2340,7 +2339,7 @@ public class Game_Controller : MonoBehaviour {
                         energyBlockCount += 1;
                     }
                     // When every roll fails, the block falls back to coal, as on the ground.
-                    if (!energyBlock)
+                    if (!oreRolled)
                     {
                         tempBlockValue = (dirtModifierPlusBase * 2);
                         if (specialBoostActive)
@@ -2349,7 +2348,7 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    energyBlock = false;
+                    oreRolled = false;
                 }
                 else
                 {
@@ -2383,9 +2382,9 @@ public class Game_Controller : MonoBehaviour {
             {
                 if (UnityEngine.Random.Range(0, 100) <= currentGenerator.foremanPercentage)
                 {
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - coalPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - coalPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 2);
                         if (specialBoostActive)
                         {
@@ -2393,9 +2392,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - copperPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - copperPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 4);
                         if (specialBoostActive)
                         {
@@ -2403,9 +2402,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - silverPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - silverPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 6);
                         if (specialBoostActive)
                         {
@@ -2413,9 +2412,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - goldPercentage) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - goldPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 11);
                         if (specialBoostActive)
                         {
@@ -2423,9 +2422,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (UnityEngine.Random.Range(0, 100) >= (99 - (diamondPercentage + currentGenerator.gnomeDiamondPercentage)) && !energyBlock)
+                    if (UnityEngine.Random.Range(0, 100) >= (99 - (diamondPercentage + currentGenerator.gnomeDiamondPercentage)) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 101);
                         if (specialBoostActive)
                         {
@@ -2433,9 +2432,9 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    if (currentRLM.energyBlock == 1 && UnityEngine.Random.Range(0, 100) >= (99.0f - currentGenerator.energyPercentage) && !energyBlock)
+                    if (currentRLM.energyBlock == 1 && UnityEngine.Random.Range(0, 100) >= (99.0f - currentGenerator.energyPercentage) && !oreRolled)
                     {
-                        energyBlock = true;
+                        oreRolled = true;
                         tempBlockValue = (dirtModifierPlusBase * 51);
                         if (specialBoostActive)
                         {
@@ -2445,7 +2444,7 @@ public class Game_Controller : MonoBehaviour {
                         energyBlockCount += 1;
                     }
                     // When every roll fails, the block falls back to coal, as on the ground.
-                    if (!energyBlock)
+                    if (!oreRolled)
                     {
                         tempBlockValue = (dirtModifierPlusBase * 2);
                         if (specialBoostActive)
@@ -2454,7 +2453,7 @@ public class Game_Controller : MonoBehaviour {
                             tempBlockValue += tempBlockValueMultiplier;
                         }
                     }
-                    energyBlock = false;
+                    oreRolled = false;
                 }
                 else
                 {
