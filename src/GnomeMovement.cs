@@ -40,8 +40,7 @@ public class GnomeMovement : MonoBehaviour
 
         isSuper = super;
         represents = c;
-        double count = currentGC.gnomeBlocks;
-        double tmpCount = count;
+        double tmpCount = currentGC.gnomeBlocks;
         double tmpDirt = 0;
 
         // Over 1000 blocks, only 1000 rolls are made: the average is scaled by the block count, so
