@@ -540,7 +540,7 @@ public class Energy_Controller : MonoBehaviour {
             // shown and the glow turns on.
             if (currentSave.currentTapEnergy + amount < currentSave.maxTapEnergy)
             {
-                currentSave.currentTapEnergy += (int)amount;
+                currentSave.currentTapEnergy += amount;
                 // While a "+n" text is still fading, later gains are still added but not shown.
                 if (displayText && !energyTapTextActive)
                 {
