@@ -550,8 +550,7 @@ public class Auto_Save : MonoBehaviour
         currentFS = new FileStream(p, FileMode.Open);
         try
         {
-            object part = currentBF.Deserialize(currentFS);
-            return part;
+            return currentBF.Deserialize(currentFS);
         }
         finally
         {
