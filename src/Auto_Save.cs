@@ -472,10 +472,10 @@ public class Auto_Save : MonoBehaviour
                 currentAP.addAnnouncement("Backup complete!");
                 break;
             case 1:
-                BinaryFormatter fifteen = new BinaryFormatter();
-                FileStream sixteen = new FileStream(autoSave2Path, FileMode.Open);
-                fifteen.Serialize(sixteen, currentSave);
-                sixteen.Close();
+                BinaryFormatter bfTwo = new BinaryFormatter();
+                FileStream fileTwo = new FileStream(autoSave2Path, FileMode.Open);
+                bfTwo.Serialize(fileTwo, currentSave);
+                fileTwo.Close();
 
                 saveParts(autoSave2PathSkins, autoSave2PathEnergy, autoSave2PathAchievements, autoSave2PathItem);
                 PlayerPrefs.SetInt("LoadedAutoTwo", 1);
@@ -483,10 +483,10 @@ public class Auto_Save : MonoBehaviour
                 currentAP.addAnnouncement("Backup complete!");
                 break;
             case 2:
-                BinaryFormatter twentyfive = new BinaryFormatter();
-                FileStream twentysix = new FileStream(autoSave3Path, FileMode.Open);
-                twentyfive.Serialize(twentysix, currentSave);
-                twentysix.Close();
+                BinaryFormatter bfThree = new BinaryFormatter();
+                FileStream fileThree = new FileStream(autoSave3Path, FileMode.Open);
+                bfThree.Serialize(fileThree, currentSave);
+                fileThree.Close();
 
                 saveParts(autoSave3PathSkins, autoSave3PathEnergy, autoSave3PathAchievements, autoSave3PathItem);
                 PlayerPrefs.SetInt("LoadedAutoThree", 1);
@@ -494,10 +494,10 @@ public class Auto_Save : MonoBehaviour
                 currentAP.addAnnouncement("Backup complete!");
                 break;
             case 3:
-                BinaryFormatter thirtyfive = new BinaryFormatter();
-                FileStream thirtysix = new FileStream(autoSave4Path, FileMode.Open);
-                thirtyfive.Serialize(thirtysix, currentSave);
-                thirtysix.Close();
+                BinaryFormatter bfFour = new BinaryFormatter();
+                FileStream fileFour = new FileStream(autoSave4Path, FileMode.Open);
+                bfFour.Serialize(fileFour, currentSave);
+                fileFour.Close();
 
                 saveParts(autoSave4PathSkins, autoSave4PathEnergy, autoSave4PathAchievements, autoSave4PathItem);
                 PlayerPrefs.SetInt("LoadedAutoFour", 1);
