@@ -24,14 +24,14 @@ public class Item_Merger : MonoBehaviour {
     }
     /// <summary>
     /// robotColour 0 picks green and any other value picks red. The flag passed on is true when a
-    /// skin other than 0 was active before activateNoSkin was called.
+    /// skin other than none was active before activateNoSkin was called.
     /// </summary>
     public void doRobotColour()
     {
         currentEM.activateNoSkin();
         if (robotColour == 0)
         {
-            if (currentEM.currentSave.currentActiveSkin == 0)
+            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
             {
                 currentIM.doGreenRobot(false);
             } else
@@ -41,7 +41,7 @@ public class Item_Merger : MonoBehaviour {
             
         } else
         {
-            if (currentEM.currentSave.currentActiveSkin == 0)
+            if (currentEM.currentSave.currentActiveSkin == Extras_Manager.activeSkin.none)
             {
                 currentIM.doRedRobot(false);
             }
