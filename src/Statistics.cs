@@ -211,69 +211,69 @@ public class Statistics : MonoBehaviour {
 	/// gives "3.00b".
 	/// </summary>
 	string getDirtDoubleAsString (double dirtOverall) {
-		string meow = string.Empty;
+		string dirtValueString = string.Empty;
 
 		// Tests must run from largest to smallest, because every larger value also passes each
 		// lower test.
 		if (dirtOverall >= 1E+100) {		
-			meow = (dirtOverall / 1E+100).ToString ("n2") + "g";
+			dirtValueString = (dirtOverall / 1E+100).ToString ("n2") + "g";
 		} else if (dirtOverall >= 1E+99) {		
-			meow = (dirtOverall / 1E+99).ToString ("n2") + "ddv";
+			dirtValueString = (dirtOverall / 1E+99).ToString ("n2") + "ddv";
 		} else if (dirtOverall >= 1E+93) {		
-			meow = (dirtOverall / 1E+93).ToString ("n2") + "dv";
+			dirtValueString = (dirtOverall / 1E+93).ToString ("n2") + "dv";
 		} else if (dirtOverall >= 1E+87) {		
-			meow = (dirtOverall / 1E+87).ToString ("n2") + "ov";
+			dirtValueString = (dirtOverall / 1E+87).ToString ("n2") + "ov";
 		} else if (dirtOverall >= 1E+81) {		
-			meow = (dirtOverall / 1E+81).ToString ("n2") + "sv";
+			dirtValueString = (dirtOverall / 1E+81).ToString ("n2") + "sv";
 		} else if (dirtOverall >= 1E+75) {		
-			meow = (dirtOverall / 1E+75).ToString ("n2") + "qv";
+			dirtValueString = (dirtOverall / 1E+75).ToString ("n2") + "qv";
 		} else if (dirtOverall >= 1E+69) {		
-			meow = (dirtOverall / 1E+69).ToString ("n2") + "mv";
+			dirtValueString = (dirtOverall / 1E+69).ToString ("n2") + "mv";
 		} else if (dirtOverall >= 1E+63) {		
-			meow = (dirtOverall / 1E+63).ToString ("n2") + "v";
+			dirtValueString = (dirtOverall / 1E+63).ToString ("n2") + "v";
 		} else if (dirtOverall >= 1E+60) {		
-			meow = (dirtOverall / 1E+60).ToString ("F2") + "nd";
+			dirtValueString = (dirtOverall / 1E+60).ToString ("F2") + "nd";
 		} else if (dirtOverall >= 1E+57) {		
-			meow = (dirtOverall / 1E+57).ToString ("F2") + "od";
+			dirtValueString = (dirtOverall / 1E+57).ToString ("F2") + "od";
 		} else if (dirtOverall >= 1E+54) {		
-			meow = (dirtOverall / 1E+54).ToString ("F2") + "snd";
+			dirtValueString = (dirtOverall / 1E+54).ToString ("F2") + "snd";
 		} else if (dirtOverall >= 1E+51) {		
-			meow = (dirtOverall / 1E+51).ToString ("F2") + "sd";
+			dirtValueString = (dirtOverall / 1E+51).ToString ("F2") + "sd";
 		} else if (dirtOverall >= 1E+48) {		
-			meow = (dirtOverall / 1E+48).ToString ("F2") + "qnd";
+			dirtValueString = (dirtOverall / 1E+48).ToString ("F2") + "qnd";
 		} else if (dirtOverall >= 1E+45) {		
-			meow = (dirtOverall / 1E+45).ToString ("F2") + "qd";
+			dirtValueString = (dirtOverall / 1E+45).ToString ("F2") + "qd";
 		} else if (dirtOverall >= 1E+42) {		
-			meow = (dirtOverall / 1E+42).ToString ("F2") + "td";
+			dirtValueString = (dirtOverall / 1E+42).ToString ("F2") + "td";
 		} else if (dirtOverall >= 1E+39) {		
-			meow = (dirtOverall / 1E+39).ToString ("F2") + "dd";
+			dirtValueString = (dirtOverall / 1E+39).ToString ("F2") + "dd";
 		} else if (dirtOverall >= 1E+36) {		
-			meow = (dirtOverall / 1E+36).ToString ("F2") + "ud";
+			dirtValueString = (dirtOverall / 1E+36).ToString ("F2") + "ud";
 		} else if (dirtOverall >= 1E+33) {		
-			meow = (dirtOverall / 1E+33).ToString ("F2") + "d";
+			dirtValueString = (dirtOverall / 1E+33).ToString ("F2") + "d";
 		} else if (dirtOverall >= 1E+30) {		
-			meow = (dirtOverall / 1E+30).ToString ("F2") + "n";
+			dirtValueString = (dirtOverall / 1E+30).ToString ("F2") + "n";
 		} else if (dirtOverall >= 1E+27) {		
-			meow = (dirtOverall / 1E+27).ToString ("F2") + "oct";
+			dirtValueString = (dirtOverall / 1E+27).ToString ("F2") + "oct";
 		} else if (dirtOverall >= 1E+24) {		
-			meow = (dirtOverall / 1E+24).ToString ("F2") + "spt";
+			dirtValueString = (dirtOverall / 1E+24).ToString ("F2") + "spt";
 		} else if (dirtOverall >= 1E+21) {		
-			meow = (dirtOverall / 1E+21).ToString ("F2") + "s";
+			dirtValueString = (dirtOverall / 1E+21).ToString ("F2") + "s";
 		} else if (dirtOverall >= 1E+18) {		
-			meow = (dirtOverall / 1E+18).ToString ("F2") + "qnt";
+			dirtValueString = (dirtOverall / 1E+18).ToString ("F2") + "qnt";
 		} else if (dirtOverall >= 1E+15) {		
-			meow = (dirtOverall / 1E+15).ToString ("F2") + "q";
+			dirtValueString = (dirtOverall / 1E+15).ToString ("F2") + "q";
 		} else if (dirtOverall >= 1E+12) {		
-			meow = (dirtOverall / 1E+12).ToString ("F2") + "t";
+			dirtValueString = (dirtOverall / 1E+12).ToString ("F2") + "t";
 		} else if (dirtOverall >= 1E+09) {		
-			meow = (dirtOverall / 1E+09).ToString ("F2") + "b";
+			dirtValueString = (dirtOverall / 1E+09).ToString ("F2") + "b";
 		} else if (dirtOverall % 1 == 0) {		
-			meow = dirtOverall.ToString ("n0");
+			dirtValueString = dirtOverall.ToString ("n0");
 		} else {
-			meow = dirtOverall.ToString ("n2");
+			dirtValueString = dirtOverall.ToString ("n2");
 		}
 
-		return meow;
+		return dirtValueString;
 
 	}
 
