@@ -68,7 +68,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 	private float upgradeDiggerButtonStartTime;
 	private float upgradeForemanButtonStartTime;
 	private float upgradeGnomeButtonStartTime;
-	private float upgradeRefineryButtonStartTime;
+	private float upgradeOverallButtonStartTime;
 
 
 	/// <summary>
@@ -153,7 +153,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 			upgradeForemanButtonStartTime = Time.time;
 			break;
 		case 4:
-			upgradeRefineryButtonStartTime = Time.time;
+			upgradeOverallButtonStartTime = Time.time;
 			break;
 		} 
 	}
@@ -212,8 +212,8 @@ public class Percentage_Upgrades : MonoBehaviour {
 			}
 			break;
 		case 4:
-			holdTime = Time.time - upgradeRefineryButtonStartTime;
-			upgradeRefineryButtonStartTime = 0f;
+			holdTime = Time.time - upgradeOverallButtonStartTime;
+			upgradeOverallButtonStartTime = 0f;
 
 			if(holdTime > 0.5f){
 				UpgradeTenPercentageOverall();
