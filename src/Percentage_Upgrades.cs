@@ -66,7 +66,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 
 	private float upgradeTapButtonStartTime;
 	private float upgradeDiggerButtonStartTime;
-	private float upgradeForemanButtonStartTime;
+	private float upgradeRefineryButtonStartTime;
 	private float upgradeGnomeButtonStartTime;
 	private float upgradeOverallButtonStartTime;
 
@@ -150,7 +150,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 			upgradeGnomeButtonStartTime = Time.time;
 			break;
 		case 3:
-			upgradeForemanButtonStartTime = Time.time;
+			upgradeRefineryButtonStartTime = Time.time;
 			break;
 		case 4:
 			upgradeOverallButtonStartTime = Time.time;
@@ -202,8 +202,8 @@ public class Percentage_Upgrades : MonoBehaviour {
 			}
 			break;
 		case 3:
-			holdTime = Time.time - upgradeForemanButtonStartTime;
-			upgradeForemanButtonStartTime = 0f;
+			holdTime = Time.time - upgradeRefineryButtonStartTime;
+			upgradeRefineryButtonStartTime = 0f;
 
 			if(holdTime > 0.5f){
 				UpgradeTenPercentageRefinery();
