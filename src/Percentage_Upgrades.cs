@@ -67,7 +67,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 	private float upgradeTapButtonStartTime;
 	private float upgradeDiggerButtonStartTime;
 	private float upgradeRefineryButtonStartTime;
-	private float upgradeGnomeButtonStartTime;
+	private float upgradeQuarryButtonStartTime;
 	private float upgradeOverallButtonStartTime;
 
 
@@ -147,7 +147,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 			upgradeDiggerButtonStartTime = Time.time;
 			break;
 		case 2:
-			upgradeGnomeButtonStartTime = Time.time;
+			upgradeQuarryButtonStartTime = Time.time;
 			break;
 		case 3:
 			upgradeRefineryButtonStartTime = Time.time;
@@ -161,7 +161,7 @@ public class Percentage_Upgrades : MonoBehaviour {
 	/// <summary>
 	/// The upgradeNo values follow the order tap, digger, quarry, refinery, overall. The start-time
 	/// field read for each index must be the same one buttonDownSound wrote for that index. For
-	/// example, index 2 reads upgradeGnomeButtonStartTime and buys quarry levels.
+	/// example, index 2 reads upgradeQuarryButtonStartTime and buys quarry levels.
 	/// </summary>
 	public void buttonUpSound(int upgradeNo){
 
@@ -192,8 +192,8 @@ public class Percentage_Upgrades : MonoBehaviour {
 			}
 			break;
 		case 2:
-			holdTime = Time.time - upgradeGnomeButtonStartTime;
-			upgradeGnomeButtonStartTime = 0f;
+			holdTime = Time.time - upgradeQuarryButtonStartTime;
+			upgradeQuarryButtonStartTime = 0f;
 
 			if(holdTime > 0.5f){
 				UpgradeTenPercentageQuarry();
