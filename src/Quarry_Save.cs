@@ -42,9 +42,9 @@ public class Quarry_Save : MonoBehaviour {
 
     public void setLastQuit()
     {
-        // DateTime ticks are 100 ns each, so dividing by 10,000,000 gives whole seconds since 1
+        // DateTime ticks are 100 ns each, so dividing by TicksPerSecond gives whole seconds since 1
         // January of year 1, in local time; sub-second remainder is dropped.
-        currentData.lastQuitTime = DateTime.Now.Ticks / 10000000;
+        currentData.lastQuitTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 
     }
     
