@@ -15,7 +15,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class SpaceAttribute : Attribute
     {
-        public SpaceAttribute() { }
         public SpaceAttribute(float height) { }
     }
 
@@ -91,8 +90,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public static class Physics2D
@@ -197,7 +194,6 @@ namespace UnityEngine
 
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = true; played.Add(clip); }
-        public void PlayOneShot(AudioClip oneShot) { played.Add(oneShot); }
         public void PlayOneShot(AudioClip oneShot, float volumeScale) { played.Add(oneShot); }
         public void Stop() { playing = false; }
     }
